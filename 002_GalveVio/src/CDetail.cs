@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Pelrenor.PVElite;
-using PVELib;
 
 namespace GalveVio
 {

@@ -12,9 +12,8 @@ namespace Inventor
 	[ComImportAttribute()]
 	[GuidAttribute("70109AA0-63C1-11D2-B78B-0060B0EC020B")]
 	[InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeIdentifierAttribute]
 	[DefaultMemberAttribute("Type")]
-	public interface Application
+	public partial interface Application
 	{
 		TransientGeometry TransientGeometry
 		{
@@ -30,8 +29,7 @@ namespace Inventor
 	[ComImportAttribute()]
 	[GuidAttribute("97ECB3AE-6C6E-4D8A-A91E-564314494EB8")]
 	[InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeIdentifierAttribute]
-	public interface TransientGeometry
+	public partial interface TransientGeometry
 	{
 		/// <summary>
 		/// All three coordinates are optional and default to 0.0, so omitted arguments give a zero
@@ -51,9 +49,8 @@ namespace Inventor
 	[ComImportAttribute()]
 	[GuidAttribute("CB69F174-558E-11D3-B793-0060B0F159EF")]
 	[InterfaceTypeAttribute(ComInterfaceType.InterfaceIsIDispatch)]
-	[TypeIdentifierAttribute]
 	[DefaultMemberAttribute("GetVectorData")]
-	public interface Vector
+	public partial interface Vector
 	{
 		/// <summary>
 		/// Takes another Vector from the same COM server; a plain .NET object cannot be passed.
