@@ -190,28 +190,19 @@ namespace GalveVio
 
         /// <summary>
         /// Angle in degrees between the two segment directions, from 0 to 180: (1,0,0) and (0,1,0)
-        /// give 90. Needs a running Inventor instance. If none is found, oApp stays null and the
-        /// CreateVector call throws.
+        /// give 90.
         /// </summary>
         public static float operator ^ ( CVector3D prev, CVector3D next)
         {
-            Inventor.Application oApp = null;
-            try
-            {
-                oApp = (Inventor.Application)Marshal.GetActiveObject("Inventor.Application");
-            }
-            catch
-            {
+            double[] vTemp1 = { prev.tX - prev.fX, prev.tY - prev.fY, prev.tZ - prev.fZ };
+            double[] vTemp2 = { next.tX - next.fX, next.tY - next.fY, next.tZ - next.fZ };
 
-            }
-
-            Inventor.Vector vTemp1 = oApp.TransientGeometry.CreateVector(prev.tX - prev.fX,prev.tY - prev.fY,prev.tZ - prev.fZ);
-            Inventor.Vector vTemp2 = oApp.TransientGeometry.CreateVector(next.tX - next.fX,next.tY - next.fY,next.tZ - next.fZ);
-
-            double fLengths = vTemp1.Length * vTemp2.Length;
+            double fDot = vTemp1[0] * vTemp2[0] + vTemp1[1] * vTemp2[1] + vTemp1[2] * vTemp2[2];
+            double fLengths = Math.Sqrt(vTemp1[0] * vTemp1[0] + vTemp1[1] * vTemp1[1] + vTemp1[2] * vTemp1[2])
+                * Math.Sqrt(vTemp2[0] * vTemp2[0] + vTemp2[1] * vTemp2[1] + vTemp2[2] * vTemp2[2]);
             // A zero-length segment gives cosine 0, which is 90 degrees. The clamp keeps rounding
             // from pushing Acos outside its domain, where it returns NaN.
-            float fInner = fLengths > 0 ? (float)(vTemp1.DotProduct(vTemp2) / fLengths) : 0f;
+            float fInner = fLengths > 0 ? (float)(fDot / fLengths) : 0f;
             if (fInner > 1) fInner = 1;
             if (fInner < -1) fInner = -1;
 

@@ -11,6 +11,28 @@ namespace GalveVio
     /// </summary>
     public class Element
     {
+        /// <summary>Element type codes (record field 2) under the names the readers use.</summary>
+        public static class elementType
+        {
+            public const int Shell = 1;
+            public const int Elliptical = 2;
+            public const int EndCap = 3;
+            public const int Cone = 5;
+            public const int ConicalSection = 5;
+        }
+
+        public static class ProductType
+        {
+            public const int T_CYLINDER = 1;
+        }
+
+        /// <summary>Cone parents of a detail; a top cone is not a type of its own in the file.</summary>
+        public static class ClassTypes
+        {
+            public const int iCconeClass = 5;
+            public const int iCconeTopClass = -5;
+        }
+
         public Element()
         {
         }

@@ -39,4 +39,25 @@ namespace GalveVio
 
     }
 
+
+    /// <summary>Element type codes of the element records (field 2).</summary>
+    public enum ELEM_TYPE { ELEM_PIPE = 1, ELEM_ELLIPSOIDAL_HEAD, ELEM_TORISPHERICAL_HEAD, ELEM_SPHERICAL_HEAD, ELEM_CONE, ELEM_WELDED_FLAT, ELEM_BODY_FLANGE, ELEM_SKIRT }
+
+    public enum ElementType1 { SKIRT_ELE = 8 }
+
+    /// <summary>Element orientation codes 1 and 2, the vertical ones.</summary>
+    public enum ORIENTATION { TallVertical = 1, ShortVertical = 2 }
+
+    /// <summary>Parent kinds a platform may hang from.</summary>
+    public enum EType { EL_ELEVEL, EL_SKIRT = 8, EL_LEG = 10, EL_LUG = 11, EL_BRACKET, EL_SADDLE }
+
+    public enum TubeSheetType { UTube, FixedTubeSheet }
+
+    public class CUtilityClassDefine
+    {
+        public enum CWE_INFO { CWEDataSize = 96 }
+        public enum GEOM { geoShell = 1 }
+        public enum LOCATION { ID, OD }
+        public enum DL { DL_ASME_VIII_Div_1, DL_ASME_VIII_Div_2 }
+    }
 }

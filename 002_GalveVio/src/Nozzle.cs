@@ -724,4 +724,162 @@ namespace GalveVio
 			base.UpdateiProperties(unit, unitLabel);
 		}
 	}
+
+	/// <summary>
+	/// Nozzle with a material of the main material table; the sibling of CBSNozzle, which carries a
+	/// CBSMat. m_padMat stays null unless the reader assigns it.
+	/// </summary>
+	public class CNozzle : CNozzleBase
+	{
+		public CMat m_mat;
+		public CMat m_padMat;
+
+		public CNozzle(
+			  int nFromNode, string strDetailID, float fDistance, float fNominalDiameter, 
+		      string strSchedule, int nNozzleClass, float fLayoutAngle, char chIsBlind,
+		      float fWeight, string strFlangeGrade, float fOffset, float fJointEfficiency, 
+		      float fSeamEfficiency, float fCorrosionAllowance, float fOutsideProjection, float fInsideProjection,
+			  float fMaxDiameterLimit, float fMaxThknessLimit, string strAreaType, string strThknessBasis, float fActualThkness,
+			  int nAttachmentType, int nDiameterBasis, float fOuterLeg, float fInnerLeg, float fWeldDepth, string strWeldType,
+			  CMat mat, float fShellThkness,float fUserTr,float fStudArea, float fAngleShlNoz,
+			  bool bManway, int nFlangeType, string strFlangeMaterial
+			  ,bool bLateralNozzle, string strParentNozzle, bool bNozzleOnNozzle, bool bFatigue, int nWeldClass
+			  ,float fMc
+			  ,float fMl
+			  ,float fMt
+			  ,float fP
+			  ,float fVc
+			  ,float fVl
+			  ,float fRl
+			  ,float fDx
+			  ,float fFactMem
+			  ,float fFactMemBend
+			  ,int nCalcMethod
+			  ,float fReferenceAngle
+			  ,bool bPrintStress
+			  ,float fFactMemPadEdge
+			  ,float fFactMemBendPadEdge
+			  ,float fMiscOffset
+			  ,ref string[] cCWEData
+			  ,int nFVCNomDia
+			  ,int nFVCClass
+			  ,int nFVCType
+			  ,float fFVCLength
+			  ,bool bFVCRelief
+			  ,int nLCS
+			  ,int nNode
+			  ,bool bPThrust
+			  ,bool bIndices
+			  ,bool b368
+			  ,bool bKnKb
+			  ,float     fFilRadPad
+			  ,float     fFilRadNoz
+			  ,float     fEXPMc
+			  ,float     fEXPMl
+			  ,float     fEXPMt
+			  ,float     fEXPP
+			  ,float     fEXPVc
+			  ,float     fEXPVl
+			  ,float     fOCCMc
+			  ,float     fOCCMl
+			  ,float     fOCCMt
+			  ,float     fOCCP
+			  ,float     fOCCVc
+			  ,float     fOCCVl
+			  ,float	 fVx
+			  ,float	 fVy
+			  ,float	 fVz
+			  ,float	 fNx
+			  ,float	 fNy
+			  ,float	 fNz
+			  ,float	 fPvar
+			  ,bool		bRadialNozzle
+			  ,bool		bPipingAttached
+			  ,float	 fHorizontalRunLength
+			  ,float	 fCenterlineTangentDistance
+			  ,float	 fExitAngle
+			  ,float	 fBendRadMult) :
+			  base(nFromNode, strDetailID, fDistance, fNominalDiameter, strSchedule, nNozzleClass,
+			  fLayoutAngle, chIsBlind, fWeight, strFlangeGrade, fOffset, fJointEfficiency, fSeamEfficiency,
+			  fCorrosionAllowance, fOutsideProjection, fInsideProjection, fMaxDiameterLimit, fMaxThknessLimit,
+			  strAreaType, strThknessBasis, fActualThkness, nAttachmentType, nDiameterBasis, fOuterLeg, fInnerLeg,
+			  fWeldDepth,strWeldType, fShellThkness, fUserTr, fStudArea, fAngleShlNoz,
+			  bManway, nFlangeType, strFlangeMaterial
+			  , bLateralNozzle, strParentNozzle, bNozzleOnNozzle, bFatigue, nWeldClass
+			  ,fMc
+			  ,fMl
+			  ,fMt
+			  ,fP
+			  ,fVc
+			  ,fVl
+			  ,fRl
+			  ,fDx
+			  ,fFactMem
+			  ,fFactMemBend
+			  ,nCalcMethod
+			  ,fReferenceAngle
+			  ,bPrintStress
+			  ,fFactMemPadEdge
+			  ,fFactMemBendPadEdge
+			  ,fMiscOffset
+			  ,ref cCWEData
+			  ,nFVCNomDia
+			  ,nFVCClass
+			  ,nFVCType
+			  ,fFVCLength
+			  ,bFVCRelief
+			  ,nLCS		
+			  ,nNode
+			  ,bPThrust	
+			  ,bIndices	
+			  ,b368		
+			  ,bKnKb		
+			  ,fFilRadPad
+			  ,fFilRadNoz
+			  ,fEXPMc	
+			  ,fEXPMl	
+			  ,fEXPMt	
+			  ,fEXPP	
+			  ,fEXPVc	
+			  ,fEXPVl	
+			  ,fOCCMc	
+			  ,fOCCMl	
+			  ,fOCCMt	
+			  ,fOCCP	
+			  ,fOCCVc	
+			  ,fOCCVl	
+			  ,fVx		
+			  ,fVy		
+			  ,fVz		
+			  ,fNx		
+			  ,fNy		
+			  ,fNz		
+			  ,fPvar		
+			  ,bRadialNozzle
+			  ,bPipingAttached
+			  ,fHorizontalRunLength
+			  ,fCenterlineTangentDistance
+			  ,fExitAngle
+			  ,fBendRadMult )
+		{
+			m_mat = mat;
+		}
+
+		~CNozzle()
+		{
+		}
+
+		/// <summary>
+		/// The material name is added first, then the base entries. This needs m_mat to be
+		/// non-null, or the call throws before any base property is listed.
+		/// </summary>
+		public override void UpdateiProperties(CUnit unit, CUnitLabel unitLabel)
+		{
+			Dictionary<string, string> list = GetProperties();
+			string strValue = "" + m_mat.m_strName;
+			string strKey = Properties.Resources.MaterialName;
+			list.Add(strKey, strValue);
+			base.UpdateiProperties(unit, unitLabel);
+		}
+	}
 }
