@@ -48,8 +48,11 @@ namespace GalveVio
     /// <summary>Element orientation codes 1 and 2, the vertical ones.</summary>
     public enum ORIENTATION { TallVertical = 1, ShortVertical = 2 }
 
-    /// <summary>Parent kinds a platform may hang from.</summary>
-    public enum EType { EL_ELEVEL, EL_SKIRT = 8, EL_LEG = 10, EL_LUG = 11, EL_BRACKET, EL_SADDLE }
+    /// <summary>
+    /// Element types (record field 2) a platform may hang from: the shell, the heads, the cone and
+    /// the skirt.
+    /// </summary>
+    public enum EType { EL_ELEVEL = 1, EL_LEG = 2, EL_LUG = 3, EL_BRACKET = 4, EL_SADDLE = 5, EL_SKIRT = 8 }
 
     public enum TubeSheetType { UTube, FixedTubeSheet }
 

@@ -468,7 +468,7 @@ namespace GalveVio
 			strKey = Properties.Resources.NozzleBeverHeight + " " + unitLabel.m_strDiameter;
 			list.Add(strKey, strValue);
 			strValue = "" + m_fStudArea * unit.m_fArea;
-			strKey = Properties.Resources.NozzleBeverHeight + " " + unitLabel.m_strArea;
+			strKey = Properties.Resources.NozzleStudArea + " " + unitLabel.m_strArea;
 			list.Add(strKey, strValue);
 
 			strValue = "";

@@ -2,7 +2,6 @@ using Inventor;
 using System.Windows.Forms;
 
 using GalveVio;
-using GalveVio.Utility;
 
 
 namespace VelleTra
@@ -24,6 +23,24 @@ namespace VelleTra
         }
 
         #endregion Constructor/Destructor
+
+        #region Button
+
+        /// <summary>
+        /// Defines the command's button through the host, with the one icon as its small and large
+        /// image, and routes the button's execution to ButtonDefinition_OnExecute.
+        /// </summary>
+        public void CreateButton(Inventor.Application application, string displayName, string internalName, CommandTypesEnum commandType,
+            string clientId, string description, string tooltip, string helpString, IPictureDisp icon, ButtonDisplayEnum buttonDisplay, bool autoAddToGUI)
+        {
+            m_application = application;
+            m_buttonDefinition = application.CommandManager.ControlDefinitions.AddButtonDefinition(displayName, internalName, commandType,
+                clientId, description, tooltip, icon, icon, buttonDisplay);
+            m_buttonDefinition_OnExecute_Delegate = new ButtonDefinitionSink_OnExecuteEventHandler(ButtonDefinition_OnExecute);
+            m_buttonDefinition.OnExecute += m_buttonDefinition_OnExecute_Delegate;
+        }
+
+        #endregion Button
 
         #region ButtonDefinition Events
 

@@ -6,11 +6,11 @@ using Inventor;
 using System.Windows.Forms;
 
 using GalveVio;
-using GalveVio.Utility;
 
 using PV_Elite.Properties;
 
 using System.IO;
+using System.Reflection;
 
 namespace VelleTra
 {
@@ -684,6 +684,116 @@ namespace VelleTra
         }
 
         /// <summary>
+        /// Builds the model of the active input: each element into a part of its own, saved with
+        /// its details in the per-type folders under the temp folder, then the assembly of all
+        /// the parts with one representation per type. SetElementList must have run first. The
+        /// run is logged beside the input file and its progress shown in the loading dialog.
+        /// </summary>
+        public void BuildModel()
+        {
+            ThisApplication = IGlobalRenderer.GetApplication();
+
+            LogHandler logHandler = m_activeInput.GetLogHandler();
+            logHandler.CreateLogFile();
+            logHandler.StartLog(m_activeInput.m_strFilename);
+
+            // The temp folder is emptied here, once; each part type is saved into a folder of
+            // its own, named after the type.
+            string folderPath = IGlobalRenderer.GetTempFolderPath(m_activeInput.m_strFilename);
+            foreach (System.Collections.DictionaryEntry entry in Resources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.CurrentUICulture, true, true))
+            {
+                string key = (string)entry.Key;
+                if (key.StartsWith("Element") || key.StartsWith("Detail"))
+                    Directory.CreateDirectory(folderPath + "\\" + entry.Value);
+            }
+
+            // Element end points are cumulative lengths in inches, along Y for a vertical vessel
+            // and along X for a horizontal one.
+            m_fDatumDistance = m_pDesignData.m_fDatumDistance;
+            float fEndPoint = 0.0f;
+            for (int i = 0; i < m_pElementList.Count; i++)
+            {
+                fEndPoint += m_pElementList[i].m_fDistance * 12.0f;
+                m_fElementEndPointsX[i] = fEndPoint;
+                m_fElementEndPointsY[i] = fEndPoint;
+            }
+            DrawHeightScale(m_activeInput);
+
+            m_ProgressDialog = new PV_Elite.Loading();
+            m_ProgressDialog.Show();
+
+            Point center = ThisApplication.TransientGeometry.CreatePoint(0, 0, 0);
+            for (int i = 0; i < m_pElementList.Count; i++)
+            {
+                Element elem = m_pElementList[i];
+                UpdateProgress(100 * i / m_pElementList.Count, elem.m_strDesc);
+
+                // A sump head is drawn by the nozzle it belongs to.
+                if (elem.IsSumpHead())
+                    continue;
+
+                PartDocument oPartDoc = (PartDocument)ThisApplication.Documents.Add(DocumentTypeEnum.kPartDocumentObject,
+                    ThisApplication.FileManager.GetTemplateFile(DocumentTypeEnum.kPartDocumentObject, SystemOfMeasureEnum.kDefaultSystemOfMeasure,
+                        DraftingStandardEnum.kDefault_DraftingStandard, Missing.Value), false);
+                string component = null;
+                switch (elem.m_nType)
+                {
+                    case 1:
+                        new ICylinder().Draw3D(ref center, oPartDoc, m_activeInput, elem);
+                        component = Resources.ElementCylinder;
+                        break;
+                    case 2:
+                        new IEllipse().Draw3D(ref center, oPartDoc, m_activeInput, (CEllipse)elem);
+                        component = Resources.ElementEllipse;
+                        break;
+                    case 3:
+                        new IToriSphere().Draw3D(ref center, oPartDoc, m_activeInput, (CToriSphere)elem);
+                        component = Resources.ElementTorisphere;
+                        break;
+                    case 4:
+                        new ISphere().Draw3D(ref center, oPartDoc, m_activeInput, (CSphere)elem);
+                        component = Resources.ElementSphere;
+                        break;
+                    case 5:
+                        new ICone().Draw3D(ref center, oPartDoc, m_activeInput, (CCone)elem);
+                        component = Resources.ElementCone;
+                        break;
+                    case 6:
+                        new IWeldFlat().Draw3D(ref center, oPartDoc, m_activeInput, (CWeldFlat)elem);
+                        component = Resources.ElementWeldedFlat;
+                        break;
+                    case 7:
+                        new IBodyFlange().Draw3D(ref center, oPartDoc, m_activeInput, (CBodyFlange)elem);
+                        component = Resources.ElementBodyFlange;
+                        break;
+                    case 8:
+                        new ISkirt().Draw3D(ref center, oPartDoc, m_activeInput, (CSkirt)elem);
+                        component = Resources.ElementSkirt;
+                        break;
+                }
+                SavePartDocument(ref oPartDoc, elem.GetProperties(), folderPath, component);
+                geomIndex++;
+            }
+
+            UpdateProgress(100, Resources.PVELiteDataImport);
+            m_modelDoc = (AssemblyDocument)ThisApplication.Documents.Add(DocumentTypeEnum.kAssemblyDocumentObject,
+                ThisApplication.FileManager.GetTemplateFile(DocumentTypeEnum.kAssemblyDocumentObject, SystemOfMeasureEnum.kDefaultSystemOfMeasure,
+                    DraftingStandardEnum.kDefault_DraftingStandard, Missing.Value), true);
+            OnGenerateLODRepresentaion(folderPath, m_modelDoc);
+            // The vessel summary report sits beside the input file, under its name.
+            IGlobalRenderer.UpdateAssemblyiPropertes(System.IO.Path.ChangeExtension(m_activeInput.m_strFilename, ".sum"), m_modelDoc);
+
+            mRepresentationEventsObj = ThisApplication.RepresentationEvents;
+            mRepresentationEventsObj.OnActivateLevelOfDetailRepresentation += OnActivateLevelOfDetailRepresentation;
+            m_modelDoc.DocumentEvents.OnClose += OnAssemblyClose;
+
+            m_ProgressDialog.Close();
+            logHandler.FinishLog();
+
+            OnUpdateElementVisibiltyForm();
+        }
+
+        /// <summary>
         /// Saves the part to
         /// &lt;folderPath&gt;\&lt;component&gt;\&lt;component&gt;&lt;geomIndex&gt;.ipt, records the
         /// component and display name, then closes the part. The folder name is the component type
@@ -700,7 +810,8 @@ namespace VelleTra
             IGlobalRenderer.UpdateiPropertes(properties, oPartDoc);
 
             //Save the part file
-            string path = folderPath + "\\" + component + "\\" + component + geomIndex + ".ipt";
+            oPartDoc.DisplayName = component + geomIndex;
+            string path = folderPath + "\\" + component + "\\" + oPartDoc.DisplayName + ".ipt";
 
             // SaveAs with true saves a copy, so the open document keeps its own file name.
             oPartDoc.SaveAs(path, true);

@@ -1205,7 +1205,7 @@ namespace VelleTra
 
                 string strDefTubesheetAssembly = Resources.DetailTubesheetAssembly;
 
-                string strTempFolderPath = IGlobalRenderer.GetTempFolderPath(pDoc.m_strFilename);
+                string strTempFolderPath = IGlobalRenderer.GetTempFolderPath(pDoc.m_strFilename, false);
 
                 //get detail description
                 string strFileName = pDoc.m_pTubesheet.m_Description;
@@ -1270,9 +1270,8 @@ namespace VelleTra
             Inventor.Application ThisApplication = null;
             try
             {
-                // This attaches to the running Inventor instance. If that fails, ThisApplication
-                // stays null.
-                ThisApplication = (Inventor.Application)Marshal.GetActiveObject("Inventor.Application");
+                // The application the add-in was activated with; null before Activate.
+                ThisApplication = IGlobalRenderer.GetApplication();
             }
             catch { }
 

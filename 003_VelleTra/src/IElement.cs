@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IGlobal;
-using PV_Elite.InventorUtils;
 
 using GalveVio;
 using Inventor;
 using PV_Elite;
-using PV_Elite.InventorUtils;
 using System.IO;
 using System.Drawing;
 using System.Reflection;
@@ -53,7 +50,7 @@ namespace VelleTra
         /// </summary>
         public ObjectCollection Draw3D(ref Point center, PartDocument oPartDoc1, CInput active_inp, Element pElement)
         {
-            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename);
+            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename, false);
 
             // Lugs and lifting lugs each go into their own part file before insulation and lining
             // are built.
@@ -489,7 +486,7 @@ namespace VelleTra
             SurfaceBody oSurfaceBodyTobeIterated = null;
             PartDocument oInsPartDoc = null;
             int nDetailListCount = ((List<List<object>>)pElement.m_details).Count;
-            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename);
+            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename, false);
             string insStrModelPartFile = "";
             string strPDetailIdIns = "";
             string detailDescIns = "";
@@ -617,7 +614,7 @@ namespace VelleTra
             SurfaceBody pLiningBodyCopy = null;
             SurfaceBody oSurfaceBodyTobeIterated = null;
             int nDetailListCount = ((List<List<object>>)pElement.m_details).Count;
-            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename);
+            string folderPath = IGlobalRenderer.GetTempFolderPath(active_inp.m_strFilename, false);
             string liningStrModelPartFile = "";
             string strPDetailIdLining = "";
 

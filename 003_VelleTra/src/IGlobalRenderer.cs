@@ -110,11 +110,12 @@ namespace VelleTra
         /// <returns></returns>
         public static Application GetApplication()
         {
-            // Attaches to a running Inventor instance through the ROT. GetActiveObject throws
-            // COMException when none is running.
-            Application inventorApp = (Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Inventor.Application");
-            return inventorApp;
+            // The application that StandardAddInServer.Activate received; null before Activate
+            // and after Deactivate.
+            return m_application;
         }
+
+        internal static Application m_application;
 
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace VelleTra
                 IGlobalRenderer.CreateElementAxes(oPartDoc, center, ref XAxis, ref YAxis, ref ZAxis);//this function draws the ws axes for supports.
                
                 System.Drawing.Color halfPipeJacketColor = IGlobalRenderer.GetRegistrySetting().HalfPipeJacketColor;
-                RenderStyle dimpleStyle = IGlobalRenderer.GetRenderStyle(oPartDoc, (int)halfPipeJacketColor.R, (int)halfPipeJacketColor.G, (int)halfPipeJacketColor.B, "Half Pipe Jacket");
+                RenderStyle dimpleStyle = IGlobalRenderer.GetRenderStyle(oPartDoc, halfPipeJacketColor.R, halfPipeJacketColor.G, halfPipeJacketColor.B, "Half Pipe Jacket");
 
                 // set up jacket  physical dimnesions
                 float fJacketLength = pHalfPipeJacket.m_fLengthAlongShell * GalveVio.Global.FEETTOINCH;//length of half pipe jacket along shell in feet

@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 
 using GalveVio;
 using Inventor;
-using Microsoft;
 
 namespace VelleTra
 {
@@ -2017,7 +2016,7 @@ namespace VelleTra
         public SurfaceBody DrawNozzleOnBend(PartDocument oPartDoc, Point center, int nPoints, int x_dir, int y_dir, int z_dir)
         {
             Inventor.Application oApp;
-            oApp = (Application)Marshal.GetActiveObject("Inventor.Application");
+            oApp = IGlobalRenderer.GetApplication();
             PartComponentDefinition oPartCompDef;
             oPartCompDef = (PartComponentDefinition)oPartDoc.ComponentDefinition;
             TransientGeometry oTransGeo;

@@ -3,6 +3,8 @@ using Inventor;
 using System.Windows.Forms;
 using System.Drawing;
 using GalveVio;
+using Application = Inventor.Application;
+using Point = Inventor.Point;
 
 namespace VelleTra
 {
@@ -145,7 +147,7 @@ namespace VelleTra
             {
                 sc.Set(xLoc + oSaddle.m_fRibThkness, 0, 0);
             }
-            IGlobalRenderer.GeneratePointsOnPartialCircle(ref oVector, sc, sr, (int)EPlane.XY, nNumOfRibs, startAngle, endAngle);
+            IGlobalRenderer.GeneratePointsOnPartialCircle(ref oVector, sc, sr, IGlobalRenderer.XY, nNumOfRibs, startAngle, endAngle);
 
             float force_height = 0.0f;
             // When the outermost rib reaches past half the base length, the end ribs are slanted
@@ -159,7 +161,7 @@ namespace VelleTra
                 float angle = (float)Math.Atan((0.5f * oSaddle.m_fBaseLength) / sr) * 180.0f / 3.14159f;
                 float startAngle1 = 180.0f - angle;
                 float endAngle1 = 180.0f + angle;
-                IGlobalRenderer.GeneratePointsOnPartialCircle(ref oVectorBase, sc, sr, (int)EPlane.XY, nNumOfRibs, startAngle1, endAngle1);
+                IGlobalRenderer.GeneratePointsOnPartialCircle(ref oVectorBase, sc, sr, IGlobalRenderer.XY, nNumOfRibs, startAngle1, endAngle1);
             }
 
             // A single rib is pushed to the centre line directly under the vessel, wherever the
@@ -214,7 +216,7 @@ namespace VelleTra
                 webPoints1[j] = new IPoint();
             }
 
-            IGlobalRenderer.GeneratePointsOnPartialCircle(ref webPoints1, webCenter, sr, (int)EPlane.XY, Global.m_gnSides, startAngle, endAngle);
+            IGlobalRenderer.GeneratePointsOnPartialCircle(ref webPoints1, webCenter, sr, IGlobalRenderer.XY, Global.m_gnSides, startAngle, endAngle);
 
             for (int j = 1; j < Global.m_gnSides + 2; j++)
                 webPoints[j].Set(webPoints1[j - 1].X, webPoints1[j - 1].Y, webPoints1[j - 1].Z);
@@ -268,7 +270,7 @@ namespace VelleTra
                 IPoint center_x = new IPoint();
                 center_x.Set(pDetail.m_fDistance * 12.0f, 0.0, 0.0);
 
-                IGlobalRenderer.GeneratePointOnCircle(ref sc, center_x, sr, (int)EPlane.XY, 0.0f);
+                IGlobalRenderer.GeneratePointOnCircle(ref sc, center_x, sr, IGlobalRenderer.XY, 0.0f);
                 // A base width no wider than the saddle is widened to the saddle width plus 1 in,
                 // so the plate stands out past the ribs.
                 float width = oSaddle.m_fBaseWidth <= oSaddle.m_fWidth ? oSaddle.m_fWidth + 1.0f : oSaddle.m_fBaseWidth;

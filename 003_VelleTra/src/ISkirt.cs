@@ -251,7 +251,7 @@ namespace VelleTra
 					{
 						// A failure here is swallowed and oApp stays null; the CreatePoint call
 						// below would then throw out to the catch in Draw3D, which logs the skirt.
-						oApp = (Inventor.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Inventor.Application");
+						oApp = IGlobalRenderer.GetApplication();
 					}
 					catch
 					{

@@ -8,6 +8,8 @@ namespace VelleTra
     internal class LoadCmd : Command
     {
         public Inventor.Application m_oApp;
+        // The model built last, for the colour settings command.
+        internal static HMyModel m_lastModel;
 
         public LoadCmd()
         {
@@ -71,6 +73,7 @@ namespace VelleTra
 
             oMyModel.SetElementList(inp);
             oMyModel.BuildModel();
+            m_lastModel = oMyModel;
         }
     }
 }

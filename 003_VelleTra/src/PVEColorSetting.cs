@@ -4,8 +4,6 @@ using PV_Elite;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using StructureLib;
-using FabTab;
 using System.Runtime.InteropServices;
 using VelleTra;
 
@@ -32,10 +30,8 @@ namespace VelleTra
             if (null == pVEColorSetting)
             {
                 pVEColorSetting = new PVEColorSetting();
-                // Attaches to the Inventor instance that is already running, through the COM
-                // running object table. Marshal.GetActiveObject throws COMException if no instance
-                // is registered.
-                Inventor.Application m_InventorApplication = (Inventor.Application)Marshal.GetActiveObject("Inventor.Application");
+                // The application the add-in was activated with.
+                Inventor.Application m_InventorApplication = IGlobalRenderer.GetApplication();
                 Inventor.UserInterfaceManager UIManager = m_InventorApplication.UserInterfaceManager;
                 Inventor.DockableWindows dockableWindows = UIManager.DockableWindows;
 
@@ -682,6 +678,19 @@ namespace VelleTra
         }
 
         /// <summary>
+        /// Reloads the colours from the registry, ticks every visibility box and refreshes the
+        /// grid.
+        /// </summary>
+        public void ResetForm()
+        {
+            registrySetting.GetFromRegistry(appSetting);
+            ResetGridColor();
+            foreach (DataGridViewRow row in dataGridView.Rows)
+                row.Cells[3].Value = true;
+            dataGridView.Refresh();
+        }
+
+        /// <summary>
         /// Makes every occurrence in the assembly visible, including parts that are not in any grid
         /// category.
         /// </summary>
@@ -700,16 +709,12 @@ namespace VelleTra
 
         /// <summary>
         /// Reports the event as not handled, so Inventor carries on with its own help processing as
-        /// well. The path is resolved from the add-in assembly's file. For example,
-        /// C:\x\a.dll\..\res\PV Elite Data Import.chm resolves to C:\x\res\PV Elite Data
-        /// Import.chm.
+        /// well.
         /// </summary>
         private void OnDockWindwowOnHelp(Inventor.DockableWindow DockableWindow, Inventor.NameValueMap Context, out Inventor.HandlingCodeEnum HandlingCode)
         {
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
-            PVEAboutUs pveaboutUs = new PVEAboutUs();
-            string helpFile = System.Reflection.Assembly.GetExecutingAssembly().Location + "\\..\\res\\PV Elite Data Import.chm";
-            Help.ShowHelp(pveaboutUs, helpFile);
+            PVEAboutUs.ShowHelpFile();
         }
 
         private void OnOpenLogFile(object sender, EventArgs e)

@@ -43,6 +43,7 @@ namespace VelleTra
 
 			// Initialize AddIn members.
 			m_inventorApplication = addInSiteObject.Application;
+            IGlobalRenderer.m_application = m_inventorApplication;
 
 			#region Create a button command on a new ribbon tab.
 
@@ -112,12 +113,12 @@ namespace VelleTra
         private void CopySketchSymbolFile()
         {
             string strDocPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
-            System.IO.DirectoryInfo folder = new System.IO.DirectoryInfo(strDocPath);
 
             // Any error is discarded, so a missing source file or denied access does not stop
             // Activate.
             try
             {
+                System.IO.DirectoryInfo folder = new System.IO.DirectoryInfo(strDocPath);
                 // Only these two version folders are checked.
                 List<string> strVer = new List<string> { "Inventor 2017", "Inventor 2018" };
                 string strAutodesk = folder + "\\Autodesk";
@@ -166,6 +167,7 @@ namespace VelleTra
 
 			// Release objects.
 			m_inventorApplication = null;
+            IGlobalRenderer.m_application = null;
 
 			// This addin is done.
 			GC.Collect();

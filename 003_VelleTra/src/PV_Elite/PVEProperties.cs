@@ -26,7 +26,7 @@ namespace PV_Elite
                 pveProperties = new PVEProperties();
 
                 //Register dockable window
-                Inventor.Application inventorAppCOM = (Inventor.Application)Marshal.GetActiveObject("Inventor.Application");
+                Inventor.Application inventorAppCOM = VelleTra.IGlobalRenderer.GetApplication();
                 Inventor.UserInterfaceManager userInterfaceManager = inventorAppCOM.UserInterfaceManager;
                 Inventor.DockableWindow dwTestWindow = userInterfaceManager.DockableWindows.Add("Test",
                                                                              "MyWindow", "My Add-in Dock");
