@@ -118,7 +118,7 @@ namespace GalveVio
         /// <summary>
         /// Builds one element from a trimmed field array. Field 2 chooses the type, 1 to 8, and any
         /// other value adds nothing. Each branch passes its element through DisplayElement before
-        /// adding it to the document, except the hemispherical one.
+        /// adding it to the document.
         /// </summary>
         public void ReadElementData(CInput pDoc, string[] szVesEle)
         {    
@@ -486,6 +486,7 @@ namespace GalveVio
                 pSphere.m_strParentNozzle = strParentNozzle;
                 pSphere.m_bSumpHead = bSumpHead;
 
+                DisplayElement(pSphere, pDoc);
                 pDoc.GetElementList().Add(pSphere);
             }
             else if (nType == 5) //Cone

@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Linq;
+using GalveVio;
+using Xunit;
+
+namespace Tests
+{
+    public class ReaderTests
+    {
+        static CInput Read(string path)
+        {
+            CInput input = new CInput();
+            input.Read(path);
+            return input;
+        }
+
+        static IEnumerable<CDetail> Details(Element element)
+        {
+            return ((List<List<object>>)element.m_details).Where(l => l != null).SelectMany(l => l).Cast<CDetail>();
+        }
+
+        [Fact]
+        public void VerticalSampleReadsEveryElementWithItsDetails()
+        {
+            string path = TestHost.MakeSample("vessel");
+            CInput input = Read(path);
+            List<Element> elements = input.GetElementList();
+
+            Assert.True(input.m_bVertical);
+            Assert.Equal(new[] { 8, 2, 1, 5, 1, 7, 3 }, elements.Select(e => e.m_nType));
+            Assert.Equal(new[] { 60f, 60f, 60f, 60f, 40f, 40f, 40f }, elements.Select(e => e.m_fInsideDiameter));
+            Assert.Equal(20f, elements[2].m_fDistance);
+            Assert.Equal(new[] { "N1", "N2", "R1", "TRAYS", "CLIP1" }, Details(elements[2]).Select(d => d.m_strDetailID));
+            Assert.Equal(new[] { typeof(CNozzle), typeof(CNozzle), typeof(CBarRing), typeof(CTray), typeof(CClip) }, Details(elements[2]).Select(d => d.GetType()));
+            Assert.IsType<CSectionRing>(Details(elements[4]).First());
+            Assert.IsType<CPlatform>(Details(elements[4]).Last());
+            Assert.NotNull(elements[2].GetLeg());
+            Assert.NotNull(elements[2].m_pInsulation);
+            Assert.NotNull(elements[2].m_pHalfPipeJacket);
+            Assert.NotNull(elements[4].m_pLining);
+            Assert.NotNull(elements[4].GetLiftingLug());
+            Assert.NotNull(elements[4].m_pAppendix9Jacket);
+            Assert.NotNull(((CSkirt)elements[0]).m_pBasering);
+
+            // The lug's short record makes it, its long record of the same node adds the plates.
+            CLug lug = elements[4].GetLug();
+            Assert.Equal(4, lug.m_nNumber);
+            Assert.Equal(6f, lug.m_fBottomWidth);
+
+            // Units and labels come from the file; the log goes beside it.
+            Assert.Equal("ft", input.m_unitLabel.m_strLength);
+            Assert.Equal(1f, input.m_unit.m_fDiameter);
+            Assert.Equal(System.IO.Path.GetDirectoryName(path) + "\\vessel.txt", input.GetLogHandler().GetLogFilePath());
+            Assert.Equal("Cylinder", elements[2].GetProperties()[GalveVio.Properties.Resources.ElementType]);
+        }
+
+        [Fact]
+        public void HorizontalSampleReadsTheExchangerWithSaddlesAndTubesheet()
+        {
+            CInput input = Read(TestHost.MakeSample("horizontal"));
+            List<Element> elements = input.GetElementList();
+
+            Assert.False(input.m_bVertical);
+            Assert.Equal(new[] { 6, 1, 1, 5, 1, 4 }, elements.Select(e => e.m_nType));
+            Assert.IsType<CSaddle>(Details(elements[2]).Single());
+            Assert.NotNull(((CCone)elements[3]).m_pToricone);
+            Assert.Equal((int)TubeSheetType.UTube, input.m_pTubesheetMain.m_nTubeSheetType);
+            Assert.NotNull(input.m_pTubesheet);
+            // Every element, the hemisphere too, lists its properties.
+            Assert.Equal("Sphere", elements[5].GetProperties()[GalveVio.Properties.Resources.ElementType]);
+        }
+
+        [Fact]
+        public void AVersionOutsideOneToSixteenIsRefused()
+        {
+            string path = TestHost.MakeSample("vessel");
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                new SQLiteCommand("UPDATE FileVersion SET Version = 17", connection).ExecuteNonQuery();
+            }
+
+            CInput input = null;
+            var messages = TestHost.CloseMessageBoxes(() => input = Read(path));
+
+            Assert.Contains("This input file is corrupted and cannot be opened", messages.Single());
+            Assert.Empty(input.GetElementList());
+        }
+
+        [Fact]
+        public void VesselSummaryKeepsTheListedKeysAndTheFirstValue()
+        {
+            string path = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllLines(path, new[] { "[Vessel Design Code] ASME VIII-1", "[Empty] 12000", "[Empty] 99", "[Other] x" });
+
+            Dictionary<string, string> summary = new VesselSummary().Read(path);
+
+            Assert.Equal("ASME VIII-1", summary["Vessel Design Code"]);
+            Assert.Equal("12000", summary["Empty Weight"]);
+            Assert.Equal(2, summary.Count);
+        }
+    }
+}
