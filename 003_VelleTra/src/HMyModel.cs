@@ -505,10 +505,30 @@ namespace VelleTra
         #endregion
 
         /// <summary>
+        /// Lists the properties of the element whose part the user selected. The element parts,
+        /// named type plus geomIndex by SavePartDocument, enter the occurrence dictionary in the
+        /// order of the drawn elements (sump heads are not drawn).
+        /// </summary>
+        private void OnSelect(ObjectCollection JustSelectedEntities, NameValueMap Context)
+        {
+            foreach (object entity in JustSelectedEntities)
+            {
+                ComponentOccurrence occurrence = entity as ComponentOccurrence;
+                if (occurrence == null)
+                    continue;
+                int index = m_activeInput.GetOccurrenceDictionary()
+                    .Where(kvp => System.Text.RegularExpressions.Regex.IsMatch(kvp.Value, "^" + kvp.Key + "[0-9]+$"))
+                    .Select(kvp => kvp.Value).ToList().IndexOf(((Document)occurrence.Definition.Document).DisplayName);
+                if (index >= 0)
+                    UpdatePropertyGridView(m_pElementList.Where(e => !e.IsSumpHead()).ElementAt(index));
+            }
+        }
+
+        /// <summary>
         /// Update the properties to the list of elments
         /// </summary>
         /// <param name="c">element to which we want to update the property set</param>
-        public void UpdatePropertyGridView(GalveVio.CCylinder c)
+        public void UpdatePropertyGridView(Element c)
         {
             PV_Elite.PVEProperties form = PV_Elite.PVEProperties.GetInstance();
 
@@ -786,6 +806,8 @@ namespace VelleTra
             mRepresentationEventsObj = ThisApplication.RepresentationEvents;
             mRepresentationEventsObj.OnActivateLevelOfDetailRepresentation += OnActivateLevelOfDetailRepresentation;
             m_modelDoc.DocumentEvents.OnClose += OnAssemblyClose;
+            mEventsObj = ThisApplication.CommandManager.UserInputEvents;
+            mEventsObj.OnSelect += OnSelect;
 
             m_ProgressDialog.Close();
             logHandler.FinishLog();

@@ -52,6 +52,7 @@ namespace VelleTra
 
                 //Events
                 dockableWindowEvents = dockableWindows.Events;
+                dockableWindowEvents.OnHelp += pVEColorSetting.OnDockWindwowOnHelp;
 
             }
 
@@ -79,8 +80,9 @@ namespace VelleTra
             UpdateGrid();
             // The panel is sized from the grid's content. With the fixed widths 120 + 25 + 80 + 50
             // = 275, Width becomes 275 + 147 = 422. Height grows in the same way with the total of
-            // the visible row heights.
-            var widthAll = dataGridView.Columns.GetColumnsWidth(DataGridViewElementStates.Visible);
+            // the visible row heights. The widths are summed here because Mono's GetColumnsWidth
+            // gives 0.
+            var widthAll = dataGridView.Columns.Cast<DataGridViewColumn>().Sum(column => column.Width);
             var heightAll = dataGridView.Rows.GetRowsHeight(DataGridViewElementStates.Visible);
             Width = widthAll + 147;
             Height = heightAll + 147;
@@ -152,6 +154,7 @@ namespace VelleTra
         {
             Close();
             myDockableWindow.Delete();
+            dockableWindowEvents.OnHelp -= OnDockWindwowOnHelp;
             pVEColorSetting = null;
         }
 

@@ -5,8 +5,8 @@
 //   AddInHost                      prints the ribbon
 //   AddInHost load FILE.pvdb       the Load button; the file dialog answers with FILE.pvdb
 //   AddInHost options|help|colors  the Options, Help or Color settings button
-//   ... --wait N                   closes the add-in's windows after N seconds (default: when the
-//                                  user closes them)
+//   ... --wait N                   keeps running N seconds, then closes the add-in's windows
+//                                  (default: runs until the user closes them)
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -66,11 +66,20 @@ static class Program
                 Console.WriteLine("Executing: " + button.DisplayName);
                 button.Execute();
 
-                // As the host would, keep the windows of the add-in working until they are closed.
+                // As the host would, keep the windows of the add-in working until they are closed,
+                // and report what fails in them without stopping.
+                Application.ThreadException += (sender, e) => Console.Error.WriteLine("Error: " + e.Exception.Message);
                 Stopwatch watch = Stopwatch.StartNew();
-                while (Application.OpenForms.Count > 0 && watch.Elapsed.TotalSeconds < waitSeconds)
+                while ((Application.OpenForms.Count > 0 || wait >= 0) && watch.Elapsed.TotalSeconds < waitSeconds)
                 {
-                    Application.DoEvents();
+                    try
+                    {
+                        Application.DoEvents();
+                    }
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine("Error: " + e.Message);
+                    }
                     System.Threading.Thread.Sleep(20);
                 }
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())

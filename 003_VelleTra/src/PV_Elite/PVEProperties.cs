@@ -49,10 +49,11 @@ namespace PV_Elite
         }
 
         /// <summary>
-        /// Rows are appended without clearing, so repeated calls add rows after the existing ones.
+        /// Replaces the rows with the given name/value pairs.
         /// </summary>
         public void UpdatePropertyDataGridView(Dictionary<string, string> data)
         {
+            propertyDataGrid.Rows.Clear();
             foreach (KeyValuePair<string, string> kvPair in data)
             {
                 string name = kvPair.Key;
