@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace VelleTra
 {
-    //This Class draws the Body Flange 3D element from data stored in PVElite
+    //This Class draws the Body Flange 3D element from data stored in the vessel
     //file: a flange ring, its hub and its bolt holes when the element has flange data,
     //otherwise a plain shell ring one element length long.
     //This Class inherits IElement class, as it processes Body Flange special attributes like
@@ -34,7 +34,7 @@ namespace VelleTra
 
             try
             {
-                //All dimensions are in inch as pulled from PVElite; the element length is in feet.
+                //All dimensions are in inch as read from the vessel file; the element length is in feet.
                 float fLength = bodyFlange.m_fDistance * 12;
                 float fInnerRadius = bodyFlange.GetInsideDiameter(0f) / 2.0f;
 
