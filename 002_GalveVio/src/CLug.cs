@@ -40,11 +40,6 @@ namespace GalveVio
         {
         }
 
-        public override float GetLayoutAngle()
-        {
-            return m_fLugAngle;
-        }
-
         public override void UpdateiProperties(CUnit unit, CUnitLabel unitLabel)
         {
             Dictionary<string, string> dicProperties = GetProperties();

@@ -41,7 +41,7 @@ namespace GalveVio
 
 
     /// <summary>Element type codes of the element records (field 2).</summary>
-    public enum ELEM_TYPE { ELEM_PIPE = 1, ELEM_ELLIPSOIDAL_HEAD, ELEM_TORISPHERICAL_HEAD, ELEM_SPHERICAL_HEAD, ELEM_CONE, ELEM_WELDED_FLAT, ELEM_BODY_FLANGE, ELEM_SKIRT }
+    public enum ELEM_TYPE { ELEM_PIPE = 1, ELEM_ELLIPSOIDAL_HEAD = 2, ELEM_TORISPHERICAL_HEAD = 3, ELEM_CONE = 5 }
 
     public enum ElementType1 { SKIRT_ELE = 8 }
 
@@ -60,7 +60,7 @@ namespace GalveVio
     {
         public enum CWE_INFO { CWEDataSize = 96 }
         public enum GEOM { geoShell = 1 }
-        public enum LOCATION { ID, OD }
-        public enum DL { DL_ASME_VIII_Div_1, DL_ASME_VIII_Div_2 }
+        public enum LOCATION { ID }
+        public enum DL { DL_ASME_VIII_Div_2 = 1 }
     }
 }

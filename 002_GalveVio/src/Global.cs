@@ -26,8 +26,8 @@ namespace GalveVio
         public enum ORI_HORI_UI { ORI_AXIS, ORI_UP, ORI_UP_AXIS }
         public enum DIR_ROT { CW, CCW }
 
-        public enum BASERING_TYPE { RING, LUG, SNUBBER }
-        public enum ELEMENT_TYPE { DETAIL_CYLINDER = 1, DETAIL_ELLIPSE, DETAIL_TORISPHERE, DETAIL_SPHERE, DETAIL_CONE, DETAIL_WELDFLAT, DETAIL_BODYFLANGE, DETAIL_SKIRT }
+        public enum BASERING_TYPE { LUG = 1, SNUBBER = 2 }
+        public enum ELEMENT_TYPE { DETAIL_CONE = 5 }
 
         public static double DegreeToRadian(double angle)
         {

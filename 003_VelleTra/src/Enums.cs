@@ -7,5 +7,5 @@ namespace VelleTra
     public enum JacketHead { Elliptical, TorisphericalBump, Hemispherical }
 
     /// <summary>Element type codes (element record field 2).</summary>
-    public enum ELEMENTTYPE { CYLINDER = 1, ELLIPSE, TORISPHERE, SPHERE, CONE, WELDEDFLAT, BODYFLANGE, SKIRT }
+    public enum ELEMENTTYPE { CONE = 5 }
 }
