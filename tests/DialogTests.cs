@@ -74,6 +74,34 @@ namespace Tests
             Assert.Equal(folder, Saved().DefaultDirectory);
         }
 
+        [Fact]
+        public void HelpHandsTheHelpFileToTheHelpViewer()
+        {
+            // Mono starts the program that MONO_HELP_VIEWER names with the help file's path; this
+            // one records it.
+            string dir = Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vt-" + Guid.NewGuid().ToString("N"))).FullName;
+            string viewer = System.IO.Path.Combine(dir, "viewer.sh");
+            string received = System.IO.Path.Combine(dir, "received");
+            System.IO.File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > " + received + ".tmp && mv " + received + ".tmp " + received + "\n");
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+            VelleTra.StandardAddInServer addIn;
+            HostApplication application = TestHost.Activate(out addIn);
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try
+            {
+                application.CommandManager.ControlDefinitions[3].Execute();
+                for (int i = 0; i < 100 && !System.IO.File.Exists(received); i++)
+                    Thread.Sleep(50);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
+                addIn.Deactivate();
+            }
+            string helpFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(VelleTra.StandardAddInServer).Assembly.Location), "res", "PV Elite Data Import.chm");
+            Assert.Equal(helpFile, System.IO.Path.GetFullPath(System.IO.File.ReadAllText(received).Trim()));
+        }
+
         [Theory]
         [InlineData("02.00.00.0001", "A newer version is available for download.")]
         [InlineData("01.00.00.0016", "No update is available. This is the latest version.")]

@@ -32,13 +32,15 @@ namespace VelleTra
 namespace PV_Elite
 {
     /// <summary>
-    /// Opens the help file that ships beside the add-in.
+    /// Hands the help file beside the add-in to the help viewer.
     /// </summary>
     internal class LoadHelp : VelleTra.Command
     {
         protected override void ButtonDefinition_OnExecute(Inventor.NameValueMap context)
         {
-            VelleTra.PVEAboutUs.ShowHelpFile();
+            VelleTra.PVEAboutUs pveaboutUs = new VelleTra.PVEAboutUs();
+            string helpFile = System.Reflection.Assembly.GetExecutingAssembly().Location + "\\..\\res\\PV Elite Data Import.chm";
+            Help.ShowHelp(pveaboutUs, helpFile);
         }
     }
 

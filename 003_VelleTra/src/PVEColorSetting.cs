@@ -712,12 +712,16 @@ namespace VelleTra
 
         /// <summary>
         /// Reports the event as not handled, so Inventor carries on with its own help processing as
-        /// well.
+        /// well. The path is resolved from the add-in assembly's file. For example,
+        /// C:\x\a.dll\..\res\PV Elite Data Import.chm resolves to C:\x\res\PV Elite Data
+        /// Import.chm.
         /// </summary>
         private void OnDockWindwowOnHelp(Inventor.DockableWindow DockableWindow, Inventor.NameValueMap Context, out Inventor.HandlingCodeEnum HandlingCode)
         {
             HandlingCode = Inventor.HandlingCodeEnum.kEventNotHandled;
-            PVEAboutUs.ShowHelpFile();
+            PVEAboutUs pveaboutUs = new PVEAboutUs();
+            string helpFile = System.Reflection.Assembly.GetExecutingAssembly().Location + "\\..\\res\\PV Elite Data Import.chm";
+            Help.ShowHelp(pveaboutUs, helpFile);
         }
 
         private void OnOpenLogFile(object sender, EventArgs e)

@@ -64,12 +64,21 @@ static class Program
                     application.FileDialogAnswer = Path.GetFullPath(argList[1]);
                 ButtonDefinition button = application.CommandManager.ControlDefinitions[index + 1];
                 Console.WriteLine("Executing: " + button.DisplayName);
-                button.Execute();
 
                 // As the host would, keep the windows of the add-in working until they are closed,
-                // and report what fails in them without stopping.
+                // and report what fails in them without stopping. A modal window (the Options
+                // dialog, a message box) runs its own loop inside the command, so the timer that
+                // closes the windows after N seconds runs in that loop too.
                 Application.ThreadException += (sender, e) => Console.Error.WriteLine("Error: " + e.Exception.Message);
                 Stopwatch watch = Stopwatch.StartNew();
+                Timer closer = new Timer { Interval = 100 };
+                closer.Tick += (sender, e) =>
+                {
+                    if (watch.Elapsed.TotalSeconds >= waitSeconds)
+                        CloseWindows();
+                };
+                closer.Start();
+                button.Execute();
                 while ((Application.OpenForms.Count > 0 || wait >= 0) && watch.Elapsed.TotalSeconds < waitSeconds)
                 {
                     try
@@ -82,15 +91,21 @@ static class Program
                     }
                     System.Threading.Thread.Sleep(20);
                 }
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    Console.WriteLine("Window: " + form.Text);
-                    form.Close();
-                }
+                closer.Dispose();
+                CloseWindows();
             }
         }
 
         addIn.Deactivate();
         return exitCode;
+    }
+
+    static void CloseWindows()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+        {
+            Console.WriteLine("Window: " + form.Text);
+            form.Close();
+        }
     }
 }
