@@ -46,6 +46,11 @@ namespace Tests
             Assert.Equal(-1f, od);
             Global.GetPipeProps("40", 150f, ref id, ref od, 1);
             Assert.Equal(6.625f, od);
+            // XS and XXS are columns of their own.
+            Global.GetPipeProps("XS", 2f, ref id, ref od, 0);
+            Assert.Equal(2.375f - 2 * 0.218f, id, 3);
+            Global.GetPipeProps("XXS", 2f, ref id, ref od, 0);
+            Assert.Equal(2.375f - 2 * 0.436f, id, 3);
         }
 
         [Fact]

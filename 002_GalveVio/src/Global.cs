@@ -123,43 +123,47 @@ namespace GalveVio
             large_r2 = ld / 2f;
         }
 
-        // Pipe table (ASME B36.10, inches): NPS, DN, OD, walls of schedules 10, 40, 80, 160, STD, XS.
-        static readonly float[][] s_pipeTable =
+        // Pipe table (ASME B36.10, inches): NPS, DN, OD, walls of schedules 10, 40, 80, 160, STD, XS,
+        // XXS (0 where the standard lists none).
+        static readonly float[][] m_gPipeTable =
         {
-            new float[] { 0.5f, 15, 0.840f, 0.083f, 0.109f, 0.147f, 0.188f, 0.109f, 0.147f },
-            new float[] { 0.75f, 20, 1.050f, 0.083f, 0.113f, 0.154f, 0.219f, 0.113f, 0.154f },
-            new float[] { 1f, 25, 1.315f, 0.109f, 0.133f, 0.179f, 0.250f, 0.133f, 0.179f },
-            new float[] { 1.5f, 40, 1.900f, 0.109f, 0.145f, 0.200f, 0.281f, 0.145f, 0.200f },
-            new float[] { 2f, 50, 2.375f, 0.109f, 0.154f, 0.218f, 0.344f, 0.154f, 0.218f },
-            new float[] { 3f, 80, 3.500f, 0.120f, 0.216f, 0.300f, 0.438f, 0.216f, 0.300f },
-            new float[] { 4f, 100, 4.500f, 0.120f, 0.237f, 0.337f, 0.531f, 0.237f, 0.337f },
-            new float[] { 6f, 150, 6.625f, 0.134f, 0.280f, 0.432f, 0.719f, 0.280f, 0.432f },
-            new float[] { 8f, 200, 8.625f, 0.148f, 0.322f, 0.500f, 0.906f, 0.322f, 0.500f },
-            new float[] { 10f, 250, 10.750f, 0.165f, 0.365f, 0.594f, 1.125f, 0.365f, 0.500f },
-            new float[] { 12f, 300, 12.750f, 0.180f, 0.406f, 0.688f, 1.312f, 0.375f, 0.500f },
-            new float[] { 14f, 350, 14.000f, 0.250f, 0.438f, 0.750f, 1.406f, 0.375f, 0.500f },
-            new float[] { 16f, 400, 16.000f, 0.250f, 0.500f, 0.844f, 1.594f, 0.375f, 0.500f },
-            new float[] { 18f, 450, 18.000f, 0.250f, 0.562f, 0.938f, 1.781f, 0.375f, 0.500f },
-            new float[] { 20f, 500, 20.000f, 0.250f, 0.594f, 1.031f, 1.969f, 0.375f, 0.500f },
-            new float[] { 24f, 600, 24.000f, 0.250f, 0.688f, 1.219f, 2.344f, 0.375f, 0.500f },
+            new float[] { 0.5f, 15, 0.840f, 0.083f, 0.109f, 0.147f, 0.188f, 0.109f, 0.147f, 0.294f },
+            new float[] { 0.75f, 20, 1.050f, 0.083f, 0.113f, 0.154f, 0.219f, 0.113f, 0.154f, 0.308f },
+            new float[] { 1f, 25, 1.315f, 0.109f, 0.133f, 0.179f, 0.250f, 0.133f, 0.179f, 0.358f },
+            new float[] { 1.5f, 40, 1.900f, 0.109f, 0.145f, 0.200f, 0.281f, 0.145f, 0.200f, 0.400f },
+            new float[] { 2f, 50, 2.375f, 0.109f, 0.154f, 0.218f, 0.344f, 0.154f, 0.218f, 0.436f },
+            new float[] { 3f, 80, 3.500f, 0.120f, 0.216f, 0.300f, 0.438f, 0.216f, 0.300f, 0.600f },
+            new float[] { 4f, 100, 4.500f, 0.120f, 0.237f, 0.337f, 0.531f, 0.237f, 0.337f, 0.674f },
+            new float[] { 6f, 150, 6.625f, 0.134f, 0.280f, 0.432f, 0.719f, 0.280f, 0.432f, 0.864f },
+            new float[] { 8f, 200, 8.625f, 0.148f, 0.322f, 0.500f, 0.906f, 0.322f, 0.500f, 0.875f },
+            new float[] { 10f, 250, 10.750f, 0.165f, 0.365f, 0.594f, 1.125f, 0.365f, 0.500f, 1.000f },
+            new float[] { 12f, 300, 12.750f, 0.180f, 0.406f, 0.688f, 1.312f, 0.375f, 0.500f, 1.000f },
+            new float[] { 14f, 350, 14.000f, 0.250f, 0.438f, 0.750f, 1.406f, 0.375f, 0.500f, 0 },
+            new float[] { 16f, 400, 16.000f, 0.250f, 0.500f, 0.844f, 1.594f, 0.375f, 0.500f, 0 },
+            new float[] { 18f, 450, 18.000f, 0.250f, 0.562f, 0.938f, 1.781f, 0.375f, 0.500f, 0 },
+            new float[] { 20f, 500, 20.000f, 0.250f, 0.594f, 1.031f, 1.969f, 0.375f, 0.500f, 0 },
+            new float[] { 24f, 600, 24.000f, 0.250f, 0.688f, 1.219f, 2.344f, 0.375f, 0.500f, 0 },
         };
-        static readonly string[] s_pipeSchedules = { "10", "40", "80", "160", "STD", "XS" };
+        static readonly string[] m_gPipeSchedules = { "10", "40", "80", "160", "STD", "XS", "XXS" };
 
         /// <summary>
         /// Inside and outside diameter, in inches, of a pipe by schedule and nominal size (NPS in
         /// inches, or DN in millimetres when nEnglishMetric is above zero). A size or schedule
-        /// that is not in the table leaves both values as they were.
+        /// that is not in the table (XXS above NPS 12) leaves both values as they were.
         /// </summary>
         public static void GetPipeProps(string strSchedule, float fNominal, ref float fID, ref float fOD, int nEnglishMetric)
         {
-            string schedule = (strSchedule ?? "").Trim().ToUpper().Replace("SCH", "").Trim().TrimEnd('S');
+            // "40S" reads as "40", while "XS" and "XXS" are columns of their own.
+            string schedule = strSchedule.Trim().ToUpper().Replace("SCH", "").Trim();
             if (schedule == "") schedule = "STD";
-            int col = Array.IndexOf(s_pipeSchedules, schedule);
+            int col = Array.IndexOf(m_gPipeSchedules, schedule);
+            if (col < 0)
+                col = Array.IndexOf(m_gPipeSchedules, schedule.TrimEnd('S'));
             if (col < 0)
                 return;
-            foreach (float[] row in s_pipeTable)
+            foreach (float[] row in m_gPipeTable)
             {
-                if (Math.Abs((nEnglishMetric > 0 ? row[1] : row[0]) - fNominal) < 0.01f)
+                if (Math.Abs((nEnglishMetric > 0 ? row[1] : row[0]) - fNominal) < 0.01f && row[3 + col] > 0f)
                 {
                     fOD = row[2];
                     fID = row[2] - 2f * row[3 + col];
@@ -171,7 +175,7 @@ namespace GalveVio
         // Steel sections (AISC, inches). Slots: 0 area, 1 depth or long leg, 2 web or leg
         // thickness, 3 flange width or short leg, 4 flange thickness, 6 second leg thickness,
         // 7 centroid distance of an angle, 21 class (1 W, 2 C, 3 WT, 4 L, 5 2L, 6 box, 7 pipe).
-        static readonly Dictionary<string, float[]> s_shapeTable = new Dictionary<string, float[]>
+        static readonly Dictionary<string, float[]> m_gShapeTable = new Dictionary<string, float[]>
         {
             { "W6X25", new float[] { 7.34f, 6.38f, 0.320f, 6.08f, 0.455f, 0, 0, 0, 1 } },
             { "W8X31", new float[] { 9.13f, 8.00f, 0.285f, 8.00f, 0.435f, 0, 0, 0, 1 } },
@@ -192,7 +196,7 @@ namespace GalveVio
         public static void GetShapeDimArray(int nDatabase, string strSection, ref float[] data)
         {
             float[] row;
-            if (strSection == null || !s_shapeTable.TryGetValue(strSection.Trim().ToUpper(), out row))
+            if (!m_gShapeTable.TryGetValue(strSection.Trim().ToUpper(), out row))
                 return;
             Array.Copy(row, data, 8);
             data[21] = row[8];
@@ -230,7 +234,7 @@ namespace GalveVio
         public static void ComputeOuterRadiusAtShellBand(CInput pDoc, float fDistance, ref float fOuterRadius, Element pParent)
         {
             CTubesheet ts = pDoc.m_pTubesheet;
-            if (ts == null || !ts.m_bShellBand || pParent == null)
+            if (ts == null || !ts.m_bShellBand)
                 return;
             float station = fDistance * FEETOINCH;
             float length = pParent.m_fDistance * FEETOINCH;
