@@ -516,11 +516,38 @@ namespace VelleTra
                 ComponentOccurrence occurrence = entity as ComponentOccurrence;
                 if (occurrence == null)
                     continue;
-                int index = m_activeInput.GetOccurrenceDictionary()
-                    .Where(kvp => System.Text.RegularExpressions.Regex.IsMatch(kvp.Value, "^" + kvp.Key + "[0-9]+$"))
-                    .Select(kvp => kvp.Value).ToList().IndexOf(((Document)occurrence.Definition.Document).DisplayName);
-                if (index >= 0)
-                    UpdatePropertyGridView(m_pElementList.Where(e => !e.IsSumpHead()).ElementAt(index));
+                string displayName = ((Document)occurrence.Definition.Document).DisplayName;
+
+                //Find the position of the part among the element parts: the type followed by digits
+                int index = -1;
+                int count = 0;
+                foreach (KeyValuePair<string, string> kvp in m_activeInput.GetOccurrenceDictionary())
+                {
+                    bool isElementPart = kvp.Value.StartsWith(kvp.Key) && kvp.Value.Length > kvp.Key.Length;
+                    for (int i = kvp.Key.Length; isElementPart && i < kvp.Value.Length; i++)
+                        isElementPart = char.IsDigit(kvp.Value[i]);
+                    if (!isElementPart)
+                        continue;
+                    if (kvp.Value.CompareTo(displayName) == 0)
+                    {
+                        index = count;
+                        break;
+                    }
+                    count++;
+                }
+
+                //Update the properties of the element drawn at that position
+                foreach (Element pElem in m_pElementList)
+                {
+                    if (pElem.IsSumpHead())
+                        continue;
+                    if (index == 0)
+                    {
+                        UpdatePropertyGridView(pElem);
+                        break;
+                    }
+                    index--;
+                }
             }
         }
 

@@ -249,8 +249,7 @@ namespace VelleTra
 					Inventor.Application oApp = null;
 					try
 					{
-						// A failure here is swallowed and oApp stays null; the CreatePoint call
-						// below would then throw out to the catch in Draw3D, which logs the skirt.
+						// The application the add-in was activated with; null before Activate.
 						oApp = IGlobalRenderer.GetApplication();
 					}
 					catch

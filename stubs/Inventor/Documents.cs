@@ -195,7 +195,6 @@ namespace Inventor
         }
 
         public AssemblyComponentDefinition ComponentDefinition { get; private set; }
-        public int UpdateCount { get; private set; }
 
         internal HostApplication Application
         {
@@ -204,7 +203,6 @@ namespace Inventor
 
         public void Update()
         {
-            UpdateCount++;
         }
 
         protected override void WriteListing(TextWriter writer)

@@ -80,11 +80,8 @@ namespace Inventor
 
     public class View
     {
-        public int FitCount { get; private set; }
-
         public void Fit(bool Animate)
         {
-            FitCount++;
         }
     }
 

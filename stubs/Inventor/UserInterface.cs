@@ -51,7 +51,7 @@ namespace Inventor
     {
         public RibbonTab Add(string DisplayName, string InternalName, string ClientId, string TargetTab, bool InsertBeforeTargetTab, bool Contextual)
         {
-            RibbonTab tab = new HostRibbonTab { DisplayName = DisplayName, InternalName = InternalName };
+            RibbonTab tab = new HostRibbonTab { DisplayName = DisplayName };
             Items.Add(tab);
             return tab;
         }
@@ -60,14 +60,12 @@ namespace Inventor
     public interface RibbonTab
     {
         string DisplayName { get; }
-        string InternalName { get; }
         RibbonPanels RibbonPanels { get; }
     }
 
     public class HostRibbonTab : RibbonTab
     {
         public string DisplayName { get; set; }
-        public string InternalName { get; set; }
         public RibbonPanels RibbonPanels { get; } = new RibbonPanels();
     }
 
@@ -75,7 +73,7 @@ namespace Inventor
     {
         public RibbonPanel Add(string DisplayName, string InternalName, string ClientId, string TargetPanel, bool InsertBeforeTargetPanel)
         {
-            RibbonPanel panel = new HostRibbonPanel { DisplayName = DisplayName, InternalName = InternalName };
+            RibbonPanel panel = new HostRibbonPanel { DisplayName = DisplayName };
             Items.Add(panel);
             return panel;
         }
@@ -84,14 +82,12 @@ namespace Inventor
     public interface RibbonPanel
     {
         string DisplayName { get; }
-        string InternalName { get; }
         CommandControls CommandControls { get; }
     }
 
     public class HostRibbonPanel : RibbonPanel
     {
         public string DisplayName { get; set; }
-        public string InternalName { get; set; }
         public CommandControls CommandControls { get; } = new CommandControls();
     }
 
@@ -99,7 +95,7 @@ namespace Inventor
     {
         public CommandControl AddButton(ButtonDefinition ButtonDefinition, bool UseLargeIcon, bool ShowText)
         {
-            CommandControl control = new CommandControl { ControlDefinition = ButtonDefinition, UseLargeIcon = UseLargeIcon, ShowText = ShowText };
+            CommandControl control = new CommandControl { ControlDefinition = ButtonDefinition };
             Items.Add(control);
             return control;
         }
@@ -108,17 +104,10 @@ namespace Inventor
     public class CommandControl
     {
         public ButtonDefinition ControlDefinition { get; set; }
-        public bool UseLargeIcon { get; set; }
-        public bool ShowText { get; set; }
 
         public string DisplayName
         {
             get { return ControlDefinition.DisplayName; }
-        }
-
-        public string InternalName
-        {
-            get { return ControlDefinition.InternalName; }
         }
     }
 
@@ -135,11 +124,7 @@ namespace Inventor
         public ButtonDefinition AddButtonDefinition(string DisplayName, string InternalName, CommandTypesEnum Classification, string ClientId,
             string DescriptionText, string ToolTipText, object StandardIcon, object LargeIcon, ButtonDisplayEnum ButtonDisplay)
         {
-            ButtonDefinition button = new HostButtonDefinition
-            {
-                DisplayName = DisplayName, InternalName = InternalName, DescriptionText = DescriptionText, ToolTipText = ToolTipText,
-                StandardIcon = StandardIcon, LargeIcon = LargeIcon
-            };
+            ButtonDefinition button = new HostButtonDefinition { DisplayName = DisplayName };
             Items.Add(button);
             return button;
         }
@@ -150,7 +135,6 @@ namespace Inventor
     public interface ButtonDefinition
     {
         string DisplayName { get; }
-        string InternalName { get; }
         event ButtonDefinitionSink_OnExecuteEventHandler OnExecute;
 
         /// <summary>
@@ -162,11 +146,6 @@ namespace Inventor
     public class HostButtonDefinition : ButtonDefinition
     {
         public string DisplayName { get; set; }
-        public string InternalName { get; set; }
-        public string DescriptionText { get; set; }
-        public string ToolTipText { get; set; }
-        public object StandardIcon { get; set; }
-        public object LargeIcon { get; set; }
         public event ButtonDefinitionSink_OnExecuteEventHandler OnExecute;
 
         public void Execute()
@@ -181,16 +160,13 @@ namespace Inventor
     }
 
     /// <summary>
-    /// A picture handed to the host: it holds the image.
+    /// A picture handed to the host.
     /// </summary>
     public class PictureDisp : IPictureDisp
     {
         public PictureDisp(Image image)
         {
-            Image = image;
         }
-
-        public Image Image { get; private set; }
     }
 
     // ---------------------------------------------------------------- dockable windows
@@ -207,7 +183,7 @@ namespace Inventor
 
         public DockableWindow Add(string ClientId, string InternalName, string Title)
         {
-            DockableWindow window = new HostDockableWindow(this, InternalName, Title);
+            DockableWindow window = new HostDockableWindow(this, Title);
             Items.Add(window);
             return window;
         }
@@ -233,26 +209,15 @@ namespace Inventor
         private readonly HostDockableWindows m_windows;
         private readonly Form m_form = new Form();
 
-        internal HostDockableWindow(HostDockableWindows windows, string internalName, string title)
+        internal HostDockableWindow(HostDockableWindows windows, string title)
         {
             m_windows = windows;
-            InternalName = internalName;
             Caption = title;
         }
 
-        public string InternalName { get; private set; }
-        public IntPtr Child { get; private set; }
         public DockingStateEnum DockingState { get; set; }
         public DockingStateEnum DisabledDockingStates { get; set; }
         public bool ShowTitleBar { get; set; }
-
-        /// <summary>
-        /// The window of the dockable window (its child fills it).
-        /// </summary>
-        public Form Window
-        {
-            get { return m_form; }
-        }
 
         public string Caption
         {
@@ -268,8 +233,7 @@ namespace Inventor
 
         public void AddChild(object HWND)
         {
-            Child = (IntPtr)HWND;
-            Control child = Control.FromHandle(Child);
+            Control child = Control.FromHandle((IntPtr)HWND);
             Form childForm = child as Form;
             if (childForm != null)
             {
