@@ -26,7 +26,7 @@ namespace VUEExport
         /// <summary>
         /// FileSize must hold integer text. Null gives 0, and other text throws FormatException.
         /// </summary>
-        public int nFileSize { get { return Convert.ToInt32(FileSize); } set { nFileSize = Convert.ToInt32(FileSize); } }
+        public int nFileSize { get { return Convert.ToInt32(FileSize); } set { FileSize = value.ToString(); } }
 
         public bool IsChecked {
             get { return Convert.ToBoolean(IsChk); }
@@ -58,7 +58,7 @@ namespace VUEExport
 
             set
             {
-                LastModified = Convert.ToDateTime(Modified);
+                Modified = value.ToString();
             }
         }
 
