@@ -914,7 +914,7 @@ namespace VUEExport
             if (stringArray.Contains(folderName))
                 stringArray = stringArray.Where(val => val != folderName).ToArray();
             List.Clear();
-            for (int i = 0; i < stringArray.Count(); i++)
+            for (int i = stringArray.Count() - 1; i >= 0; i--)
             {
                 if (stringArray[i].Trim() != "")
                     List.Push(stringArray[i]);
