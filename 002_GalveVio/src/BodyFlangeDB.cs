@@ -131,14 +131,14 @@ namespace GalveVio
                     }
                     if (szVesEle[19] != null)
                     {
-                        if (szVesEle[19].Length != 8)
+                        if (szVesEle[19].Length != 0)
                         {
                             tStress = float.Parse(szVesEle[19]);
                         }
                     }
                     if (szVesEle[20] != null)
                     {
-                        if (szVesEle[20].Length >= 8)
+                        if (szVesEle[20].Length != 0)
                         {
                             codePage = System.Convert.ToInt32(float.Parse(szVesEle[20]));
                         }
