@@ -116,6 +116,13 @@ namespace GalveVio
             m_nFloHeadType = nFloHeadType;
             m_fShellCA = fShellCA;
 
+            m_FloHeadMat = FloHeadMat;
+            m_BackingRingMat = BackingRingMat;
+            m_BSFloHeadMat = BSFloHeadMat;
+            m_BSBackingRingMat = BSBackingRingMat;
+            m_FlangeMat = FlangeMat;
+            m_BSFlangeMat = BSFlangeMat;
+
             m_fFlangeID = FlangeID;
             m_fFlangeOD = FlangeOD;
             m_fFlangeFaceID = FlangeFaceID;
