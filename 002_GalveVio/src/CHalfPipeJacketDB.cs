@@ -45,9 +45,9 @@ namespace GalveVio
 				isa = 1;
 
 			int code;
-			// Fields shorter than 8 characters make Substring(8) throw.
+			// Fields shorter than 8 characters are parsed whole.
 			if(szVesDtl[14].Length < 8)
-				code = int.Parse(szVesDtl[14].Substring(8));
+				code = int.Parse(szVesDtl[14]);
 			else
 				code = int.Parse(szVesDtl[14].Substring(0,8));
 
@@ -55,7 +55,7 @@ namespace GalveVio
 			int edMethod = 0;
 
 			if(szVesDtl[12].Length < 8)
-				S_overT = float.Parse(szVesDtl[12].Substring(8));
+				S_overT = float.Parse(szVesDtl[12]);
 			else
 				S_overT = float.Parse(szVesDtl[12].Substring(0,8));
 
