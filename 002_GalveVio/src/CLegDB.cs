@@ -58,11 +58,11 @@ namespace GalveVio
                 nF1F2F3 = int.Parse(szVesDtl[28].Substring(0, 4));
             if(szVesDtl[28].Length >= 8)
                 nF4F5 = int.Parse(szVesDtl[28].Substring(4, 4));
-         else if(szVesDtl[28].Length >= 4)
+         else if(szVesDtl[28].Length > 4)
                 nF4F5 = int.Parse(szVesDtl[28].Substring(4));
             if (szVesDtl[28].Length >= 12)
                     nF6F7 = int.Parse(szVesDtl[28].Substring(8, 4));
-            else if( szVesDtl[28].Length >= 8)
+            else if( szVesDtl[28].Length > 8)
                      nF6F7 = int.Parse(szVesDtl[28].Substring(8));
 
             string strBasePlateMaterial = szVesDtl[30];
@@ -95,6 +95,8 @@ namespace GalveVio
             if (pDoc.m_record.m_fVersion < 6)
             {
                 szVesDtl[19] = "0";
+                nColumn = 0;
+                fEffectiveLength = 0;
             }
             bool bTranslates = false;
             // A nonzero column flag marks the leg as one that translates.
