@@ -172,7 +172,8 @@ namespace GalveVio
                     UserNozzleTr[nCurrentNozzle] = float.Parse(szVesDtl[11]);
 
                 // Field 34 is read by character position: 0–1 nominal diameter, 2–3 class, 4–5
-                // type (read only once the field reaches 8 characters), and 8 onward relief. The
+                // type (read only once the field reaches 8 characters), and 8 onward relief (only
+                // character 8 in older files, where flags follow). The
                 // int casts truncate any fraction toward zero, so 12.7 becomes 12. Example: "0603"
                 // gives diameter 6 and class 3.
                 if (szVesDtl[34].Length >= 2)
@@ -185,7 +186,7 @@ namespace GalveVio
                     FVCType[nCurrentNozzle] = (int)float.Parse(szVesDtl[34].Substring(4, 2));
 
                 if (szVesDtl[34].Length > 8)
-                    FVCrelief[nCurrentNozzle] = (int)float.Parse(szVesDtl[34].Substring(8));
+                    FVCrelief[nCurrentNozzle] = (int)float.Parse(pDoc.m_record.m_lKey > 1249L ? szVesDtl[34].Substring(8) : szVesDtl[34].Substring(8, 1));
 
                 // Field 35 holds the node number in its first 6 characters, read in the older
                 // branch below, and the FVC length from character 6 on.
@@ -295,7 +296,7 @@ namespace GalveVio
                         NozzleP3[nCurrentNozzle] = float.Parse(szVesDtl[41].Substring(8));
 
                     if (szVesDtl[42].Length >= 8)
-                        NozzleVc3[nCurrentNozzle] = (int)float.Parse(szVesDtl[42].Substring(0, 8));
+                        NozzleVc3[nCurrentNozzle] = float.Parse(szVesDtl[42].Substring(0, 8));
                     else
                         NozzleVc3[nCurrentNozzle] = float.Parse(szVesDtl[42].Substring(0));
 
@@ -311,7 +312,7 @@ namespace GalveVio
                         NozzleCalcTyp[nCurrentNozzle] = (int)float.Parse(szVesDtl[29].Substring(0, 1));
 
                     if (szVesDtl[29].Length > 1)
-                        NozzleCalcTyp[nCurrentNozzle] = (int)float.Parse(szVesDtl[29].Substring(1));
+                        nPrintStress[nCurrentNozzle] = (int)float.Parse(szVesDtl[29].Substring(1));
 
                     // Field 31 is split by width: characters 0–3 give the pad-edge membrane value,
                     // 4–9 the pad-edge bending value, and 10 onward the misc offset. A field of 5
