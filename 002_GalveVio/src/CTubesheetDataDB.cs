@@ -361,10 +361,10 @@ namespace GalveVio
                 // The occurrence number is the four characters starting at position 8; a field of
                 // 9–11 characters gives whatever follows position 8. A field of eight characters
                 // or fewer leaves occurrence at its default.
-                if (szVesEle[24].Length >= 12)
-                    szTemp = szVesEle[24].Substring(8, 4);
-                else if (szVesEle[24].Length > 8)
-                    szTemp = szVesEle[24].Substring(8);
+                if (szVesEle[25].Length >= 12)
+                    szTemp = szVesEle[25].Substring(8, 4);
+                else if (szVesEle[25].Length > 8)
+                    szTemp = szVesEle[25].Substring(8);
                 if (szTemp != null)
                     pDoc.m_pTubesheetFloating.m_ChannelMat.m_nOccurrence = Int32.Parse(szTemp);
             }
@@ -1156,7 +1156,12 @@ namespace GalveVio
                 pDoc.m_pGasketLeftEnd.m_boltMat.m_fOperatingStress = Single.Parse(szVesEle[37]);
                 pDoc.m_pGasketLeftEnd.m_boltMat.m_fHydrotestStress = Single.Parse(szVesEle[38]);
                 pDoc.m_pGasketLeftEnd.m_boltMat.m_fDensity = Single.Parse(szVesEle[39]);
-                pDoc.m_pGasketLeftEnd.m_boltMat.m_fPNumThkness = Single.Parse(szVesEle[40]);
+                if (szVesEle[40].Length >= 8)
+                    pDoc.m_pGasketLeftEnd.m_boltMat.m_fPNumThkness = Single.Parse(szVesEle[40].Substring(0, 8));
+                else
+                    pDoc.m_pGasketLeftEnd.m_boltMat.m_fPNumThkness = Single.Parse(szVesEle[40].Substring(0));
+                if (szVesEle[40].Length > 8)
+                    pDoc.m_pGasketLeftEnd.m_boltMat.m_nCoefNum = Int32.Parse(szVesEle[40].Substring(8));
                 pDoc.m_pGasketLeftEnd.m_boltMat.m_fYieldStress = Single.Parse(szVesEle[41]);
                 String szTemp = null;
                 // Field 42 is split by position: the first eight characters give the UCS number
