@@ -92,7 +92,7 @@ namespace GalveVio
         }
         /// <summary>
         /// Leaves all fields at their defaults (zero, false, null). UpdateiProperties then writes
-        /// zeros and a count of "1".
+        /// zeros and a count of "0".
         /// </summary>
         public CTubesheetExpJt()
         {
@@ -118,8 +118,8 @@ namespace GalveVio
         {
             try
             {
-                // The stored count is written plus one, so 3 becomes "4".
-                string strVal = (m_nNumElements + 1).ToString();
+                // The stored count is written as is, so 3 becomes "3".
+                string strVal = m_nNumElements.ToString();
                 string strName = Properties.Resources.ExpJtNumElements;
                 propertyDictionary.Add(strName, strVal ?? "");
 
