@@ -53,6 +53,7 @@ namespace GalveVio
             m_fTubesheetThk = fTubesheetThk;
             m_fTc = fTc;
 			m_strChannelMat = strChannelMat;
+			m_ChannelMat = ChannelMat;
         }
 		/// <summary>
 		/// Leaves every field at its default: zero, false or null.
