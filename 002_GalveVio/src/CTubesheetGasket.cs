@@ -93,6 +93,8 @@ namespace GalveVio
 			m_fWM2 = fWM2;
 			m_fW = fW;
 			m_fBoltTemp = fBoltTemp;
+			m_boltMat = boltMat;
+			m_BSBoltMat = BSBoltMat;
 			m_bUseFullBoltLoad = bUseFullBoltLoad;
 		}
 		/// <summary>
