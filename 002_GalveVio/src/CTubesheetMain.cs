@@ -54,6 +54,7 @@ namespace GalveVio
             m_nTubeSheetType = nTubeSheetType;
             m_nFloatType = nFloatType;
             m_nExpJtType = nExpJtType;
+            m_strShellElements = strShellElements?.ToCharArray();
             m_fShellSideMAWP = fShellSideMAWP;
             m_fShellSideMAPnc = fShellSideMAPnc;
             m_fShellSideHydro = fShellSideHydro;
