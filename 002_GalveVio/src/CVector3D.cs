@@ -121,7 +121,7 @@ namespace GalveVio
             if (Q > 1)
                 Q = 1;
 
-            double result = Math.Acos(Global.DegreeToRadian(Q));
+            double result = Math.Acos(Q);
 
             return (float)(180 * (float)result / Math.PI);
         }
@@ -155,7 +155,7 @@ namespace GalveVio
             N[1] = -deltaS[0];
             N[2] = 0;
 
-            if (o > 0)
+            if (o != 0)
             {
                 s = (float)(Math.Sqrt((deltaS[0] * deltaS[0] + deltaS[1] * deltaS[1])) / Math.Sqrt((deltaS[0] * deltaS[0] + deltaS[1] * deltaS[1] + deltaS[2] * deltaS[2])));
   
@@ -170,7 +170,7 @@ namespace GalveVio
             }
             else
             {
-                theta = (float)(Math.Atan(Global.DegreeToRadian(s / o)));
+                theta = (float)(Math.Atan(s / o));
             }
 
 
