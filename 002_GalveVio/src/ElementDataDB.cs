@@ -208,6 +208,7 @@ namespace GalveVio
                 strMatCold = szVesEle[23].Substring(0);
 
             Single ColdFactor = (Single)0;
+            substr = null;
             if (szVesEle[23].Length > 8) substr = szVesEle[23].Substring(8);
             if (substr != null) ColdFactor = Single.Parse(substr);
 
