@@ -150,12 +150,18 @@ namespace VelleTra
                 DirectoryInfo repDir = dir;
 
                 //Get the Level of Design
-                LevelOfDetailRepresentation lod = compDoc.RepresentationsManager.LevelOfDetailRepresentations.Add(repDir.Name);
-                lodDictionary.Add(lod, repDir.Name);
+                if (!lodList.Contains(repDir.Name))
+                {
+                    LevelOfDetailRepresentation lod = compDoc.RepresentationsManager.LevelOfDetailRepresentations.Add(repDir.Name);
+                    lodDictionary.Add(lod, repDir.Name);
+                }
 
                 //Get the design View
-                DesignViewRepresentation view = compDoc.RepresentationsManager.DesignViewRepresentations.Add(repDir.Name, false);
-                viewDictionary.Add(view, repDir.Name);
+                if (!viewList.Contains(repDir.Name))
+                {
+                    DesignViewRepresentation view = compDoc.RepresentationsManager.DesignViewRepresentations.Add(repDir.Name, false);
+                    viewDictionary.Add(view, repDir.Name);
+                }
             }
 
             //Get the level of detail collection
