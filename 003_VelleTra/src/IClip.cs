@@ -230,6 +230,7 @@ namespace VelleTra
                         // that was just added. It gets the clip colour override.
                         oPartFeature = oPartDoc.ComponentDefinition.Features[(int)(oPartDoc.ComponentDefinition.Features.Count)];
                         oPartFeature.SetRenderStyle(StyleSourceTypeEnum.kOverrideRenderStyle, oRenderStyle);
+                        FinalCollection.Add(oPartFeature.SurfaceBodies[1]);
 
                         pClip.m_bDrawingVerticalPlates = true;
                         if (bExpand == true)
@@ -245,11 +246,19 @@ namespace VelleTra
                         // converted back to degrees for InsertClip.
                         fClipAngle = (360.0f - fRotateZAngle) * 3.14159f / 180.0f - pClip.m_fCircLengthPad / 2.0f / fFlangeRadius;
                         fClipAngle = fClipAngle * 180.0f / 3.14159f;
-                        InsertClip(oPartDoc, center, pParent, pDetail, fFlangeRadius, fFlangeRadius, fClipAngle, fOffset);
+                        PlacePadBodyCollection = InsertClip(oPartDoc, center, pParent, pDetail, fFlangeRadius, fFlangeRadius, fClipAngle, fOffset);
+                        foreach (object body in PlacePadBodyCollection)
+                        {
+                            FinalCollection.Add(body);
+                        }
 
                         fClipAngle = (360.0f - fRotateZAngle) * 3.14159f / 180.0f + pClip.m_fCircLengthPad / 2.0f / fFlangeRadius;
                         fClipAngle = fClipAngle * 180.0f / 3.14159f;
-                        InsertClip(oPartDoc, center, pParent, pDetail, fFlangeRadius, fFlangeRadius, fClipAngle, fOffset);
+                        PlacePadBodyCollection = InsertClip(oPartDoc, center, pParent, pDetail, fFlangeRadius, fFlangeRadius, fClipAngle, fOffset);
+                        foreach (object body in PlacePadBodyCollection)
+                        {
+                            FinalCollection.Add(body);
+                        }
                     }
                     else
                     {
