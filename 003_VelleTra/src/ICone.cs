@@ -319,19 +319,19 @@ namespace VelleTra
                 ObjectCollection coll = base.Draw3D(ref center, oPartDoc, active_inp, cone);
 
                 // Moves center, in inches, to the far end of the section, ready for the next
-                // element. Orientation 1 adds sMove to X, while bInnerCenterPoint above subtracts
-                // it. Keep both in step if either is changed.
+                // element. Each case matches the far-end point bInnerCenterPoint above. Keep both
+                // in step if either is changed.
                 switch (cone.m_nOrientation)
                 {
 
                     case 1:
-                        center = oInventorApplication.TransientGeometry.CreatePoint(center.X + sMove, center.Y + lDisanceToCone, center.Z);
+                        center = oInventorApplication.TransientGeometry.CreatePoint(center.X - sMove, center.Y + lDisanceToCone, center.Z);
                         break;
                     case 2:
                         center = oInventorApplication.TransientGeometry.CreatePoint(center.X - sMove, center.Y + lDisanceToCone, center.Z);
                         break;
                     case 3:
-                        center = oInventorApplication.TransientGeometry.CreatePoint(center.X + lDisanceToCone, center.Y - sMove, center.Z);
+                        center = oInventorApplication.TransientGeometry.CreatePoint(center.X + lDisanceToCone, center.Y + sMove, center.Z);
                         break;
                     case 4:
                         center = oInventorApplication.TransientGeometry.CreatePoint(center.X + lDisanceToCone, center.Y + sMove, center.Z);
