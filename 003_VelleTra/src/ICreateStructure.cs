@@ -124,9 +124,8 @@ namespace VelleTra
             Inventor.TransientObjects transientObject = IGlobalRenderer.GetApplication().TransientObjects;
             Inventor.ObjectCollection colEntities = transientObject.CreateObjectCollection(System.Reflection.Missing.Value);
             Inventor.WorkPlane oPlane;
-            // The offset is 0, so center.Z does not place this section, and the plane lies on the
-            // part's third work plane.
-            oPlane = oPartCompDef.WorkPlanes.AddByPlaneAndOffset(oPartCompDef.WorkPlanes[3], 0f, true);
+            // The plane is offset from the part's third work plane by center.Z.
+            oPlane = oPartCompDef.WorkPlanes.AddByPlaneAndOffset(oPartCompDef.WorkPlanes[3], center.Z, true);
 
             //Create a new sketch.
             Inventor.PlanarSketch oSketch = oPartCompDef.Sketches.Add(oPlane,false);
