@@ -477,9 +477,9 @@ namespace VelleTra
             #endregion
 
             #region Drawing assembly
+            PartDocument oMDiA = null;
             try
             {
-                PartDocument oMDiA = null;
                 // The assembly is built in its own part document, opened with visibility off, and
                 // saved separately at the end.
                 oMDiA = (PartDocument)IGlobalRenderer.GetApplication().Documents.Add(DocumentTypeEnum.kPartDocumentObject,
@@ -945,7 +945,7 @@ namespace VelleTra
                     PartFeature oHeadPartFeat = oMDiA.ComponentDefinition.Features[oMDiA.ComponentDefinition.Features.Count];
                     oHeadPartFeat.SetRenderStyle(StyleSourceTypeEnum.kOverrideRenderStyle, oHeadRenderStyle);
 
-                    if (nTubesheetType == 2)
+                    if (nTubesheetType == 2 && pDoc.m_pTubesheetFloating != null)
                     {
                         if (pDoc.m_pTubesheetFloating.m_nTubesheetType == 2 || pDoc.m_pTubesheetFloating.m_nTubesheetType == 1)
                         {
@@ -1013,13 +1013,13 @@ namespace VelleTra
                                     switch (cylinder.m_nOrientation)
                                     {
                                         case 1:
+                                        case 2:
                                             Pos = m_ThisApplication.TransientGeometry.CreatePoint(center.X,
                                                                                                           center.Y + fHeadLen,
                                                                                                           center.Z);
                                             break;
-                                        case 2:
-                                            break;
                                         case 3:
+                                        case 4:
                                             Pos = m_ThisApplication.TransientGeometry.CreatePoint(center.X + fHeadLen,
                                                                                                           center.Y,
                                                                                                           center.Z);
@@ -1243,6 +1243,7 @@ namespace VelleTra
 
                 //clean up function to close the document
                 oMDiA.Close(false);
+                oMDiA = null;
 
                 #endregion
             }
@@ -1254,6 +1255,12 @@ namespace VelleTra
                                               cylinder.m_strDesc, 
                                               Resources.DetailTubesheetAssembly, 
                                               pDoc.m_pTubesheet.m_Description);
+            }
+            finally
+            {
+                // An assembly part still open after an early return or a failure is closed unsaved.
+                if (oMDiA != null)
+                    oMDiA.Close(true);
             }
             #endregion
         }
