@@ -448,7 +448,7 @@ namespace VelleTra
                 }
                 else
                 {
-                    float x = pEllipse.m_fDistance * 12 + headTangentDistance * (float)Math.Sqrt((Math.Pow(centralRadius, 2) - Math.Pow(nozzleEndY, 2)));
+                    float x = pEllipse.m_fDistance * 12 + headTangentDistance * (float)Math.Sqrt((Math.Pow(headOutsideRadius, 2) - Math.Pow(nozzleEndY, 2)));
                     float y = layoutDistance * (float)Math.Cos(nozzleAngleRad);
                     float z = layoutDistance * (float)Math.Sin(nozzleAngleRad);
                     if (pNozzle.m_bLateralNozzle)
@@ -533,22 +533,22 @@ namespace VelleTra
                 case 1:
                     ouVector = geom.CreateUnitVector2d(1, 0);
                     oSketchPointCenter = oSketch.SketchPoints.Add(geom.CreatePoint2d(Center.X * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + y) * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + X + padThickness) * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + r + padThickness) * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + X) * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + r) * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
                     break;
 
                 case 2:
                     ouVector = geom.CreateUnitVector2d(-1, 0);
                     oSketchPointCenter = oSketch.SketchPoints.Add(geom.CreatePoint2d(Center.X * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X - X - padThickness) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + y) * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X - r - padThickness) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + y) * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X - X) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + y) * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X - r) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + y) * IGlobalRenderer.InchtoCmMultiplier), true);
                     break;
 
                 case 3:
                     ouVector = geom.CreateUnitVector2d(0, 1);
                     oSketchPointCenter = oSketch.SketchPoints.Add(geom.CreatePoint2d(Center.X * IGlobalRenderer.InchtoCmMultiplier, Center.Y * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + y) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + X + padThickness) * IGlobalRenderer.InchtoCmMultiplier), true);
-                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + y) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + r + padThickness) * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointBigArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + y) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + X) * IGlobalRenderer.InchtoCmMultiplier), true);
+                    oSketchPointSmallArc = oSketch.SketchPoints.Add(geom.CreatePoint2d((Center.X + y) * IGlobalRenderer.InchtoCmMultiplier, (Center.Y + r) * IGlobalRenderer.InchtoCmMultiplier), true);
                     break;
 
                 case 4:
