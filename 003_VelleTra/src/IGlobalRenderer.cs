@@ -370,12 +370,14 @@ namespace VelleTra
                                     oPropSet.Add(true, strPropName);
                                 else if (strValue.CompareTo("False") == 0)
                                     oPropSet.Add(false, strPropName);
-
-                                bool isNumber = double.TryParse(strValue, out doubleValue);
-                                if (isNumber)
-                                    oPropSet.Add(doubleValue, strPropName);
                                 else
-                                    oPropSet.Add(strValue, strPropName);
+                                {
+                                    bool isNumber = double.TryParse(strValue, out doubleValue);
+                                    if (isNumber)
+                                        oPropSet.Add(doubleValue, strPropName);
+                                    else
+                                        oPropSet.Add(strValue, strPropName);
+                                }
                             }
                         }
                         break;
