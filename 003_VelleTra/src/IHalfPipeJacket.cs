@@ -129,10 +129,10 @@ namespace VelleTra
             angleStep = 0;
 
             y = 0;
-            // Vertical rise per sample point: each step of sweepResolution degrees climbs 0.75 of
-            // the per-degree share of height. Example: 3 coils, height 40, step 10 gives
-            // 10*0.75*(40/1080) ≈ 0.278 per point.
-            float avgPitch = sweepResolution *0.75f* (height / (angleEnd-angleStep));
+            // Vertical rise per sample point: height covers one coil more than the sweep, so each
+            // step of sweepResolution degrees climbs height over (sweep + 360) degrees. Example:
+            // 3 coils, height 40, step 10 gives 10*(40/1440) ≈ 0.278 per point.
+            float avgPitch = sweepResolution * (height / (angleEnd - angleStep + 360));
             int n = 0;
 
             // radius of the jacket cross-section
