@@ -78,7 +78,7 @@ namespace VelleTra
                     oPt.X = fContactOffset;
                     // The hole centre sits above the parent's contact height, past the pad, at the
                     // height to hole.
-                    oPt.Y = fContactOffset1 + pLugDetail.m_fPadThickness + pLugDetail.m_fHeightToHole;
+                    oPt.Y = fContactOffset1 + (pLugDetail.m_bPadPresent ? pLugDetail.m_fPadThickness : 0.0f) + pLugDetail.m_fHeightToHole;
                     oPt.Z = 0.5f * pLugDetail.m_fLugThickness + 0.01f;
                     // The hole cylinder runs 0.01 beyond both lug faces so the boolean difference
                     // cuts right through and does not leave coincident faces. For example, a 1.0
@@ -107,7 +107,7 @@ namespace VelleTra
                     // The parent radius and pad offset are looked up again at the farther lug's
                     // position, because the parent's height can differ there.
                     pLugDetail.GetDiameterofParentAtLug(pDoc, (float)oPt.X, ref fParentRadius, ref fPadThicknessOffset);
-                    oPt.Y = 0.5f * fParentRadius + pLugDetail.m_fPadThickness + pLugDetail.m_fHeightToHole + fPadThicknessOffset;
+                    oPt.Y = 0.5f * fParentRadius + (pLugDetail.m_bPadPresent ? pLugDetail.m_fPadThickness : 0.0f) + pLugDetail.m_fHeightToHole + fPadThicknessOffset;
                     oPt.Z = 0.5f * pLugDetail.m_fLugThickness + 0.01f;
 
                     oHolePt = oApp.TransientGeometry.CreatePoint((center.X + oPt.X) * IGlobalRenderer.InchtoCmMultiplier,
