@@ -372,8 +372,8 @@ namespace VelleTra
             ObjectCollection oRetObjColl = oTransObjs.CreateObjectCollection(Missing.Value);
 
             // This is half the gusset thickness as an arc angle in degrees. Thickness 0.5 on
-            // radius 20 gives 0.0125 rad, about 0.716 degrees. Only the main-gusset branch uses
-            // it, to offset its two faces.
+            // radius 20 gives 0.0125 rad, about 0.716 degrees. Each branch uses it to offset its
+            // two faces.
             float gussetAngle = oLug.m_fGussetThkness / 2 / bpRadius;
             gussetAngle = gussetAngle * 57.2958f;
             IPoint tempPoint = new IPoint();
@@ -389,15 +389,15 @@ namespace VelleTra
                 // radius to the radius plus the pad thickness.
                 tempPoint.Set(0, bpHeight, 0);
                 tempHeight.Set(0, bpHeight + oLug.m_fPadLength, 0);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fPadThickness, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fPadThickness, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fPadThickness, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fPadThickness, 1, angle + gussetAngle);
 
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fPadThickness, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fPadThickness, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fPadThickness, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fPadThickness, 1, angle - gussetAngle);
             }
             else if (oLug.m_bDrawingBottomPlateEdges)
             {
@@ -405,15 +405,15 @@ namespace VelleTra
 
                 tempPoint.Set(0, bpHeight, 0);
                 tempHeight.Set(0, bpHeight + oLug.m_fBottomThkness, 0);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fBottomWidth, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fBottomWidth, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fBottomWidth, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fBottomWidth, 1, angle + gussetAngle);
 
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fBottomWidth, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fBottomWidth, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fBottomWidth, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fBottomWidth, 1, angle - gussetAngle);
             }
             else if (oLug.m_bDrawingTopPlateEdges)
             {
@@ -421,15 +421,15 @@ namespace VelleTra
                 // pass bpHeight and not tpHeight.
                 tempPoint.Set(0, bpHeight + oLug.m_fBottomThkness + oLug.m_fGussetHeight, 0);
                 tempHeight.Set(0, bpHeight + oLug.m_fBottomThkness + oLug.m_fGussetHeight + oLug.m_fTopThkness, 0);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fTopWidth, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fTopWidth, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[0], tempPoint, bpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[1], tempPoint, bpRadius + oLug.m_fTopWidth, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[2], tempHeight, tpRadius, 1, angle + gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[3], tempHeight, tpRadius + oLug.m_fTopWidth, 1, angle + gussetAngle);
 
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fTopWidth, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle);
-                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fTopWidth, 1, angle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[4], tempPoint, bpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[5], tempPoint, bpRadius + oLug.m_fTopWidth, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[6], tempHeight, tpRadius, 1, angle - gussetAngle);
+                IGlobalRenderer.GeneratePointOnCircle(ref gussetPoints[7], tempHeight, tpRadius + oLug.m_fTopWidth, 1, angle - gussetAngle);
             }
             else
             {
