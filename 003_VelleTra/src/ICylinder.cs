@@ -1625,9 +1625,9 @@ namespace VelleTra
             double Hd;
 
             float radiusTot = radius + thickness;
-            // Only the last pass (i = 1, 7.5°) determines the height. For example, a total radius
-            // of 10 and a factor of 2 give cos 7.5° · 10 / 2 ≈ 4.96 in.
-            for (int i = 12; i >= 1; i--)
+            // Only the last pass (i = 0, 0°) determines the height. For example, a total radius
+            // of 10 and a factor of 2 give 10 / 2 = 5 in.
+            for (int i = 12; i >= 0; i--)
             {
                 double ang2 = i * ang;
                 dist = radiusTot * Math.Sin(ang2);

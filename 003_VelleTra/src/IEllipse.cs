@@ -46,10 +46,9 @@ namespace VelleTra
                 double p;
                 double innerHeight = 0;
                 double radiusX = X;
-                // Each pass overwrites innerHeight, so only the last pass with j = 1 counts: p =
-                // X·sin(π/24) and innerHeight = X·cos(π/24) / m_fHeadFactor. Example: X = 30 and a
-                // factor of 2 give about 30 · 0.9914 / 2 ≈ 14.87.
-                for (int j = 12; j >= 1; j--)
+                // Each pass overwrites innerHeight, so only the last pass with j = 0 counts: p = 0
+                // and innerHeight = X / m_fHeadFactor. Example: X = 30 and a factor of 2 give 15.
+                for (int j = 12; j >= 0; j--)
                 {
                     p = radiusX * Math.Sin(j * radianStep);
                     innerHeight = (1 / ellipse.m_fHeadFactor) * Math.Sqrt(radiusX * radiusX - p * p);
@@ -493,9 +492,9 @@ namespace VelleTra
             r = r + Math.Max(pElement.m_fFinishedThkness, pElement.m_fNominalThkness);
             X = r + padThickness;
             float outside = r;
-            // As in Draw3D, only the j = 1 pass survives, so the height equals r·cos(π/24) divided
-            // by the head factor.
-            for (int j = 12; j >= 1; j--)
+            // As in Draw3D, only the j = 0 pass survives, so the height equals r divided by the
+            // head factor.
+            for (int j = 12; j >= 0; j--)
             {
                 k = outside * Math.Sin(j * radianStep);
                 minorHgt = (1 / pEllipse.m_fHeadFactor) * Math.Sqrt(outside * outside - k * k);

@@ -58,10 +58,10 @@ namespace VelleTra
 			{
 				//Find inner y
 				radius = outerRadius;
-				// Each pass overwrites y, so only i = 1 (7.5 degrees) counts: y = radius *
-				// cos(7.5°) / headFactor. For radius 48 and headFactor 2, x2 is about 6.27 and y
-				// about 23.8. A headFactor of 0 makes 1/headFactor infinite.
-				for (i = 12; i >= 1; i--)
+				// Each pass overwrites y, so only i = 0 (0 degrees) counts: y = radius /
+				// headFactor. For radius 48 and headFactor 2, x2 is 0 and y
+				// is 24. A headFactor of 0 makes 1/headFactor infinite.
+				for (i = 12; i >= 0; i--)
 				{
 					x2 = radius * System.Math.Sin(i * angle);
 					y = 1/headFactor * System.Math.Sqrt((radius * radius) - (x2*x2));
@@ -69,8 +69,8 @@ namespace VelleTra
 
 				//Find outer y
 				radius = innerRadius;
-				// As above, y2 keeps only the i = 1 result, here taken from innerRadius.
-				for (i = 12; i >= 1; i--)
+				// As above, y2 keeps only the i = 0 result, here taken from innerRadius.
+				for (i = 12; i >= 0; i--)
 				{
 					x2 = radius * System.Math.Sin(i * angle);
 					y2 = 1/headFactor * System.Math.Sqrt((radius * radius) - (x2*x2));
