@@ -2412,7 +2412,7 @@ namespace VelleTra
                                 break;
                         }
 
-                        oMDef.AddRotateAboutAxis(m_oXAxis, true, GalveVio.Global.DegreeToRadian(((double)pNozzle.m_fLayoutAngle + fDegree)));
+                        oMDef.AddRotateAboutAxis(m_oXAxis, true, -GalveVio.Global.DegreeToRadian(((double)pNozzle.m_fLayoutAngle + fDegree)));
                     }
                     else
                     {
