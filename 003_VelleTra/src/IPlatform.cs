@@ -1203,8 +1203,9 @@ oPartDoc.ComponentDefinition.Features.Count];
             float offsetForTopRod = orientation + 2 * triRadius + pPlat.m_fHeight - rodRadius;
             // The rail lines run at plus or minus half the width about Z = 0, so the deck is
             // centred on the element axis.
-            float beginOffsetForVerticalRod = zCoordinateStart - pPlat.m_fWidth / 2;
-            float endOffsetForVerticalRod = zCoordinateStart + pPlat.m_fWidth / 2;
+            float fWidth = (pPlat.m_fWidth <= 0) ? 36.0f : pPlat.m_fWidth;
+            float beginOffsetForVerticalRod = zCoordinateStart - fWidth / 2;
+            float endOffsetForVerticalRod = zCoordinateStart + fWidth / 2;
             float circleRodRadius = 1;
 
             IMyCreateBox myBox = new IMyCreateBox();
@@ -1219,7 +1220,7 @@ oPartDoc.ComponentDefinition.Features.Count];
               angle, orientation,
               zCoordinateStart, angle + pPlat.m_fPlatformLength,
               orientation,
-              zCoordinateStart, pPlat.m_fWidth, wide, 0.0f,
+              zCoordinateStart, fWidth, wide, 0.0f,
               oWorkAxisX, oWorkAxisY, oWorkAxisZ, 0.0f, 0.0f, 90.0f);
             foreach (dynamic item in surface1)
                 kits.Add(item);
