@@ -786,9 +786,9 @@ namespace VelleTra
 
             if (pRing.m_nRingLocation == 0) // inside the shell
             {
-                // The second piece is values[5] thick radially. On the inside it straddles x from
-                // x - values[5] to x + values[5]. On the outside it runs from y - values[5] to y.
-                z = x - values[5];
+                // The second piece is values[5] thick radially. On the inside it runs from x to
+                // x + values[5]. On the outside it runs from y - values[5] to y.
+                z = x;
                 w = x + values[5];
 
             }
