@@ -11,6 +11,7 @@ namespace VelleTra
 	{
 		private GalveVio.CInput m_active_inp;
 		private GalveVio.CSkirt m_Skirt;
+		private Point m_oSkirtBase;
 
 		public ISkirt()
 		{
@@ -115,12 +116,14 @@ namespace VelleTra
 
 				//exchanger draws downward on x-axis beyond zero
 				//so its entity must be shifted downwards vertically
+				m_oSkirtBase = oApp.TransientGeometry.CreatePoint(center.X, center.Y, center.Z);
 				if(skirt.m_nOrientation == (int)Global.ORIENTATION.DOWN)
 				{
 					// For DOWN the skirt is drawn from the centre downwards by its own height plus
 					// the cone's shift, so its top ends up at the bottom of the cone.
 					oStartPoint.Y -= (fHeight + fRefElementVShift)*IGlobalRenderer.InchtoCmMultiplier;
 					oEndPoint.Y -= (fHeight + fRefElementVShift)*IGlobalRenderer.InchtoCmMultiplier;
+					m_oSkirtBase.Y -= fHeight + fRefElementVShift;
 				}
 
 				//creating outer solid
@@ -161,9 +164,9 @@ namespace VelleTra
 				//drawing basering on Skirt
 				if (skirt.m_pBasering != null)
 				{
-					// The base ring is drawn at the unmoved center, before base.Draw3D and before
+					// The base ring is drawn at the skirt bottom, before base.Draw3D and before
 					// center moves upward.
-					DrawBasering3D(oPartDoc, skirt, center);
+					DrawBasering3D(oPartDoc, skirt, m_oSkirtBase);
 				}
 
 				base.Draw3D(ref center, oPartDoc, active_inp, skirt);
@@ -238,13 +241,13 @@ namespace VelleTra
 
 					//Calculation of Opening Position in Rectangular Coordinate System
 					double x , y , z , x1 , y1 , z1;
-					y = y1 = fDist;
-					x = dOuterAxisDist*IGlobalRenderer.cosd(fAngle);
+					y = y1 = fDist + m_oSkirtBase.Y;
+					x = m_oSkirtBase.X + dOuterAxisDist*IGlobalRenderer.cosd(fAngle);
 					// z is negated so that angles run clockwise in the XZ plane, as the fAngle
 					// comment states.
-					z = -dOuterAxisDist*IGlobalRenderer.sind(fAngle);
-					x1 = dInnerAxisDist*IGlobalRenderer.cosd(fAngle);
-					z1 = -dInnerAxisDist*IGlobalRenderer.sind(fAngle);
+					z = m_oSkirtBase.Z - dOuterAxisDist*IGlobalRenderer.sind(fAngle);
+					x1 = m_oSkirtBase.X + dInnerAxisDist*IGlobalRenderer.cosd(fAngle);
+					z1 = m_oSkirtBase.Z - dInnerAxisDist*IGlobalRenderer.sind(fAngle);
 
 					Inventor.Application oApp = null;
 					try
@@ -818,7 +821,7 @@ namespace VelleTra
 			IPoint oTop = new IPoint();						//top location
 
 			//setting locations
-			oBottom.Set(center.X,center.Y,center.Z);
+			oBottom.Set(0.0,0.0,0.0);
 			oTop.Set(oBottom.X,oBottom.Y + pSkirt.m_pBasering.m_fGussetHeight,oBottom.Z);
 
 			//setting fr polar vectors
