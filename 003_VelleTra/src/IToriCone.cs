@@ -331,8 +331,8 @@ namespace VelleTra
 
                         else
                         {
-                            line4 = sketch.SketchLines.AddByTwoPoints(p4, curve4.EndSketchPoint);
-                            line5 = sketch.SketchLines.AddByTwoPoints(p5, curve3.EndSketchPoint);
+                            line4 = sketch.SketchLines.AddByTwoPoints(p4, curve4.StartSketchPoint);
+                            line5 = sketch.SketchLines.AddByTwoPoints(p5, curve3.StartSketchPoint);
                         }
                     }
                 }
@@ -434,7 +434,7 @@ namespace VelleTra
                     {
                         arcLength = halfArc;
                         delta = (float)(secondAng - arcLength * 180 / System.Math.PI / 2);
-                        secondAng = secondAng + delta;
+                        firstAng = firstAng + delta;
                     }
                     curve2 = sketch.SketchEllipticalArcs.Add(p2, unitVector2d, (cone.m_pToricone.m_fSmallRadius+fConeThickness) * IGlobalRenderer.InchtoCmMultiplier, (cone.m_pToricone.m_fSmallRadius+fConeThickness) * IGlobalRenderer.InchtoCmMultiplier,
                         Global.DegreeToRadian(firstAng), halfArc / 2);
