@@ -328,7 +328,7 @@ namespace VelleTra
                 // radius, not from m_headHeight. For example, a ratio of 2 with a radius of 30
                 // gives 15.
                 fNozHeight = TorisphereHeadDepth * fHalfInsId;
-                totalTangentLength_in = totalTangentLength * fHalfInsId;
+                totalTangentLength_in = totalTangentLength * 2.0f * fHalfInsId;
 
                 OD1Jkt = fHalfInsId + jacket.m_pAppendix9HeadJacket.m_fHeadThckness;
                 OD1 = OD1Jkt;
@@ -735,7 +735,7 @@ namespace VelleTra
                     float fHalfOutId = fHalfInsId + oElement.m_pInsulation.m_fThkness;
 
                     //Get other dimensions and properties
-                    float fDistance = oElement.m_fDistance * 12.0f;
+                    float fDistance = System.Math.Max((oElement.m_fDistance * 12.0f), 0.001f);
                     // The crown and knuckle radii grow by the insulation thickness, and the depth
                     // is recomputed with the same formula as the head.
                     double fKnuckleRadius = oElement.m_fKnuckleRadius + oElement.m_pInsulation.m_fThkness;
@@ -813,9 +813,9 @@ namespace VelleTra
                     ep_angle = (System.Math.PI * ep_angle) / 180.00f;
 
                     SketchEllipticalArc outerArc = Sketch1.SketchEllipticalArcs.Add(ArcStartingPoint, oUnitVector, fCrownRadius * IGlobalRenderer.InchtoCmMultiplier, fCrownRadius * IGlobalRenderer.InchtoCmMultiplier, sp_angle, ep_angle);
-                    SketchEllipticalArc innerArc = Sketch1.SketchEllipticalArcs.Add(ArcStartingPoint, oUnitVector, (fCrownRadius - System.Math.Max(((Element)oElement).m_fFinishedThkness, ((Element)oElement).m_fNominalThkness)) * IGlobalRenderer.InchtoCmMultiplier, (fCrownRadius - System.Math.Max(((Element)oElement).m_fFinishedThkness, ((Element)oElement).m_fNominalThkness)) * IGlobalRenderer.InchtoCmMultiplier, sp_angle, ep_angle);
+                    SketchEllipticalArc innerArc = Sketch1.SketchEllipticalArcs.Add(ArcStartingPoint, oUnitVector, (fCrownRadius - oElement.m_pInsulation.m_fThkness) * IGlobalRenderer.InchtoCmMultiplier, (fCrownRadius - oElement.m_pInsulation.m_fThkness) * IGlobalRenderer.InchtoCmMultiplier, sp_angle, ep_angle);
                     SketchEllipticalArc outerArc2 = Sketch1.SketchEllipticalArcs.Add(TangentCenter, oUnitVector, fKnuckleRadius * IGlobalRenderer.InchtoCmMultiplier, fKnuckleRadius * IGlobalRenderer.InchtoCmMultiplier, 0, sp_angle);
-                    SketchEllipticalArc innerArc2 = Sketch1.SketchEllipticalArcs.Add(TangentCenter, oUnitVector, (fKnuckleRadius - System.Math.Max(((Element)oElement).m_fFinishedThkness, ((Element)oElement).m_fNominalThkness)) * IGlobalRenderer.InchtoCmMultiplier, (fKnuckleRadius - System.Math.Max(((Element)oElement).m_fFinishedThkness, ((Element)oElement).m_fNominalThkness)) * IGlobalRenderer.InchtoCmMultiplier, 0, sp_angle);
+                    SketchEllipticalArc innerArc2 = Sketch1.SketchEllipticalArcs.Add(TangentCenter, oUnitVector, (fKnuckleRadius - oElement.m_pInsulation.m_fThkness) * IGlobalRenderer.InchtoCmMultiplier, (fKnuckleRadius - oElement.m_pInsulation.m_fThkness) * IGlobalRenderer.InchtoCmMultiplier, 0, sp_angle);
                     SketchLine TempLine1 = Sketch1.SketchLines.AddByTwoPoints(outerArc.EndSketchPoint, innerArc.EndSketchPoint);
                     SketchLine TempLine2 = Sketch1.SketchLines.AddByTwoPoints(outerArc2.EndSketchPoint, outerArc.StartSketchPoint);
                     SketchLine TempLine3 = Sketch1.SketchLines.AddByTwoPoints(innerArc2.EndSketchPoint, innerArc.StartSketchPoint);
