@@ -387,9 +387,11 @@ namespace VelleTra
                     .Select(kvp => kvp.Value).ToList();
                 foreach (Inventor.ComponentOccurrence occ in occurrences)
                 {
-                    // Each occurrence is cast to a part document. An occurrence of a sub-assembly
-                    // would throw InvalidCastException here.
-                    Inventor.PartDocument doc = (Inventor.PartDocument)occ.Definition.Document;
+                    // Only part documents are recolored. An occurrence of a sub-assembly is
+                    // skipped.
+                    Inventor.PartDocument doc = occ.Definition.Document as Inventor.PartDocument;
+                    if (doc == null)
+                        continue;
                     var groupName = Path.GetDirectoryName(doc.File.FullFileName);
                     string folderName = new DirectoryInfo(groupName).Name;
                     if (occurrenceNames.Contains(doc.DisplayName) && folderName.CompareTo(key) == 0)
@@ -433,7 +435,7 @@ namespace VelleTra
             // Column 3 is the visibility check box. The box's checked value is never read. Every
             // matching occurrence simply flips its own Visible state, so occurrences that started
             // out different stay different.
-            if (e.ColumnIndex == 3)
+            if (e.ColumnIndex == 3 && e.RowIndex >= 0)
             {
                 DataGridViewRow row = dataGridView.Rows[e.RowIndex];
 
@@ -445,7 +447,9 @@ namespace VelleTra
                     .Select(kvp => kvp.Value).ToList();
                 foreach (Inventor.ComponentOccurrence occ in occurrences)
                 {
-                    Inventor.PartDocument doc = (Inventor.PartDocument)occ.Definition.Document;
+                    Inventor.PartDocument doc = occ.Definition.Document as Inventor.PartDocument;
+                    if (doc == null)
+                        continue;
                     var groupName = Path.GetDirectoryName(doc.File.FullFileName);
                     string folderName = new DirectoryInfo(groupName).Name;
                     if (occurrenceNames.Contains(doc.DisplayName) && folderName.CompareTo(key) == 0)
@@ -474,7 +478,9 @@ namespace VelleTra
             Color color = registrySetting.CylinderColor;
             foreach (Inventor.ComponentOccurrence occ in occurrences)
             {
-                Inventor.PartDocument doc = (Inventor.PartDocument)occ.Definition.Document;
+                Inventor.PartDocument doc = occ.Definition.Document as Inventor.PartDocument;
+                if (doc == null)
+                    continue;
                 var groupname = Path.GetDirectoryName(doc.File.FullFileName);
                 var foldername = new DirectoryInfo(groupname).Name;
                 // The folder name holding the part file chooses the color. Any folder that is not
