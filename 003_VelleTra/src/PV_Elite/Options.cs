@@ -197,11 +197,17 @@ namespace PV_Elite
             string message = Properties.Resources.UpdateHotFixVersion;
             int[] appver = new int[4];
             int[] webVer = new int[4];
-            // Both version strings need at least four integer parts; Int32.Parse throws on any
-            // non-numeric part.
+            // Both version strings need at least four integer parts; a web version that does not
+            // have them is reported as an error.
             for (int i=0 ; i < 4; i++)
             {
-                webVer[i] = Int32.Parse(inVersion[i]);
+                if (inVersion.Length < 4 || !Int32.TryParse(inVersion[i], out webVer[i]))
+                {
+                    MessageBox.Show("Something went wrong.\nPlease try again.",
+                                    "PV Elite Inventor",
+                                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 appver[i] = Int32.Parse(appVersionarray[i]);
             }
             // The first part where the web version is higher picks the message. For example, web
