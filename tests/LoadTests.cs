@@ -14,10 +14,10 @@ namespace Tests
         /// <summary>
         /// Loads the sample through the add-in's Load button; returns the folder of its parts.
         /// </summary>
-        static string Load(string sample, out string input)
+        static string Load(string sample, out string input, out HostApplication application)
         {
             VelleTra.StandardAddInServer addIn;
-            HostApplication application = TestHost.Activate(out addIn);
+            application = TestHost.Activate(out addIn);
             input = TestHost.MakeSample(sample);
             Assert.Empty(TestHost.Load(application, input));
             TestHost.ClosePanels();
@@ -44,7 +44,7 @@ namespace Tests
         public void LoadingTheVerticalSampleSavesAPartPerElementAndDetailAndTheAssembly()
         {
             string input;
-            string folder = Load("vessel", out input);
+            string folder = Load("vessel", out input, out _);
 
             string[] parts = Directory.GetFiles(folder, "*.ipt", SearchOption.AllDirectories)
                 .Select(p => System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(p))).Distinct().ToArray();
@@ -70,20 +70,23 @@ namespace Tests
         public void LoadingTheHorizontalSampleLaysTheElementsAlongX()
         {
             string input;
-            string folder = Load("horizontal", out input);
+            HostApplication application;
+            string folder = Load("horizontal", out input, out application);
 
             foreach (string type in new[] { "Saddle", "Tubesheet Assembly", "Sphere", "Welded Flat", "Cone" })
                 Assert.NotEmpty(Part(folder, type));
             // The channel course, 36 in inside with a 0.5 in wall and 2 ft long, runs along X from
             // the flat head (which, on an inside diameter, does not move the next element).
             Assert.Contains("cylinder/cone from (0, 0, 0) to (60.96, 0, 0), radii 46.99 x 46.99", Part(folder, "Cylinder"));
+            // Each course opens a hidden part for the tubesheet assembly; none stays open.
+            Assert.DoesNotContain(application.Documents.Items, d => d is PartDocument);
         }
 
         [Fact]
         public void NozzleFlangesComeFromTheFlangeTableOrTheFallback()
         {
             string input;
-            string folder = Load("vessel", out input);
+            string folder = Load("vessel", out input, out _);
             const string hole = @"cylinder/cone from \(([-\d.]+), ([-\d.]+), ([-\d.]+)\) to \([-\d., ]+\), radii 1\.1112";
 
             // N1, 6 in class 150: eight 7/8 in holes on the 9.5 in bolt circle of the table.

@@ -71,6 +71,38 @@ namespace Tests
             Assert.Equal("Sphere", elements[5].GetProperties()[GalveVio.Properties.Resources.ElementType]);
         }
 
+        /// <summary>
+        /// Puts value in the 16-character slot of one field of a detail record.
+        /// </summary>
+        static void SetDetailField(string path, int id, int field, string value)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                SQLiteCommand command = new SQLiteCommand("UPDATE VesselDetailData SET Data = substr(Data, 1, @start) || @value || substr(Data, @start + 17) WHERE ID = @id", connection);
+                command.Parameters.AddWithValue("@start", field * 16);
+                command.Parameters.AddWithValue("@value", value.PadRight(16));
+                command.Parameters.AddWithValue("@id", id);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void PackedFieldsShorterThanTheirSlotsAreReadWhole()
+        {
+            string path = TestHost.MakeSample("vessel");
+            // The jacket's code and stress ratio without their second value, and the legs' check
+            // flags with only the first group.
+            SetDetailField(path, 15, 14, "0");
+            SetDetailField(path, 15, 12, "17100");
+            SetDetailField(path, 5, 28, "0001");
+
+            List<Element> elements = Read(path).GetElementList();
+
+            Assert.NotNull(elements[2].m_pHalfPipeJacket);
+            Assert.NotNull(elements[2].GetLeg());
+        }
+
         [Fact]
         public void AVersionOutsideOneToSixteenIsRefused()
         {

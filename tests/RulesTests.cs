@@ -73,6 +73,9 @@ namespace Tests
             new VelleTra.HCalBend().CalculateBend(0, 0, 0, 2, 0, 0, 2, 0, 0, 2, 3, 0, 1f, 2f, ref angle);
             Assert.Equal(90f, angle, 3);
             Assert.Equal(180f, new CVector3D(0, 0, 0, 1, 1, 1) ^ new CVector3D(0, 0, 0, -2, -2, -2), 3);
+            // A run's rotation is its angle from the vessel axis, upward or downward.
+            Assert.Equal(36.87f, new CVector3D(0, 0, 0, 3, 0, 4).GetTheta(), 2);
+            Assert.Equal(143.13f, new CVector3D(0, 0, 0, 3, 0, -4).GetTheta(), 2);
         }
     }
 }
