@@ -119,15 +119,15 @@ namespace GalveVio
             if (Global.g_nDesignCode < 2)
             {
                 // Field 30 packs two values: the first 8 characters are a float and the rest is an
-                // int. For example, "  650.00 3" gives 650.0 and 3. A value of exactly 8
-                // characters leaves Substring(8) empty, and int.Parse then throws.
+                // int. For example, "  650.00 3" gives 650.0 and 3. A value of 8 characters or
+                // fewer leaves the int at 0.
                 if (szVesDtl[30].Length != 0)
                 {
                     if (szVesDtl[30].Length >= 8)
                         fAllowStrTemp = float.Parse(szVesDtl[30].Substring(0, 8));
                     else
                         fAllowStrTemp = float.Parse(szVesDtl[30]);
-                    if (szVesDtl[30].Length >= 8)
+                    if (szVesDtl[30].Length > 8)
                         nAllowStrTemp = int.Parse(szVesDtl[30].Substring(8));
                 }
 
@@ -144,7 +144,7 @@ namespace GalveVio
                         nYieldStrCode = int.Parse(szVesDtl[32].Substring(0, 8));
                     else
                         nYieldStrCode = int.Parse(szVesDtl[32]);
-                    if (szVesDtl[32].Length >= 8)
+                    if (szVesDtl[32].Length > 8)
                         nAllowStrCode = int.Parse(szVesDtl[32].Substring(8));
                 }
 
@@ -156,7 +156,7 @@ namespace GalveVio
                         strYieldStrTemp = szVesDtl[33].Substring(0, 8);
                     else
                          strYieldStrTemp = szVesDtl[33];
-                    if (szVesDtl[33].Length >= 8)
+                    if (szVesDtl[33].Length > 8)
                         nYieldStrTemp = int.Parse(szVesDtl[33].Substring(8));
                 }
 
@@ -172,7 +172,7 @@ namespace GalveVio
                         fAllowStrTemp = float.Parse(szVesDtl[40].Substring(0, 8));
                     else
                         fAllowStrTemp = float.Parse(szVesDtl[40]);
-                    if (szVesDtl[40].Length >= 8)
+                    if (szVesDtl[40].Length > 8)
                         nAllowStrTemp = int.Parse(szVesDtl[40].Substring(8));
                 }
 
@@ -182,7 +182,7 @@ namespace GalveVio
                         nYieldStrCode = int.Parse(szVesDtl[42].Substring(0, 8));
                     else
                         nYieldStrCode = int.Parse(szVesDtl[42]);
-                    if (szVesDtl[42].Length >= 8)
+                    if (szVesDtl[42].Length > 8)
                         nAllowStrCode = int.Parse(szVesDtl[42].Substring(8));
                 }
 
@@ -192,7 +192,7 @@ namespace GalveVio
                         strYieldStrTemp = szVesDtl[43].Substring(0, 8);
                     else
                          strYieldStrTemp = szVesDtl[43];
-                    if (szVesDtl[43].Length >= 8)
+                    if (szVesDtl[43].Length > 8)
                         nYieldStrTemp = int.Parse(szVesDtl[43].Substring(8));
                 }
 
@@ -212,7 +212,7 @@ namespace GalveVio
                         strYieldStrTemp = szVesDtl[33].Substring(0, 8);
                     else
                          strYieldStrTemp = szVesDtl[33];
-                    if (szVesDtl[33].Length >= 8)
+                    if (szVesDtl[33].Length > 8)
                         fLockingMembers = float.Parse(szVesDtl[33].Substring(8));
                 }
 
@@ -226,7 +226,7 @@ namespace GalveVio
                         strYieldStrTemp = szVesDtl[43].Substring(0, 8);
                     else
                          strYieldStrTemp = szVesDtl[43];
-                    if (szVesDtl[43].Length >= 8)
+                    if (szVesDtl[43].Length > 8)
                         fLockingMembers = float.Parse(szVesDtl[43].Substring(8));
                 }
 

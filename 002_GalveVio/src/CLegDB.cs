@@ -74,7 +74,7 @@ namespace GalveVio
             else 
                 fBoltCorrosion = float.Parse(szVesDtl[29].Substring(0, 7));
 
-            if (szVesDtl[29].Length >= 8)
+            if (szVesDtl[29].Length > 8)
                 fBoltDiameter = float.Parse(szVesDtl[29].Substring(8));
 
 

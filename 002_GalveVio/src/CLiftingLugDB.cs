@@ -51,7 +51,7 @@ namespace GalveVio
                             mat.m_strName = szVesDtl[33];
                         else
                              mat.m_strName =szVesDtl[33].Substring(0, 7);
-                        if (szVesDtl[33].Length >= 8)
+                        if (szVesDtl[33].Length > 8)
                             mat.m_nOccurrence = int.Parse(szVesDtl[33].Substring(8));
             }
             else		// BS
@@ -73,7 +73,7 @@ namespace GalveVio
                             bsmat.m_strThkness = szVesDtl[33].Substring(0,9);
                         else
                            bsmat.m_strThkness = szVesDtl[33];
-                        if (szVesDtl[33].Length >= 10)
+                        if (szVesDtl[33].Length > 10)
                             bsmat.m_fFactor =float.Parse(szVesDtl[33].Substring(10));
             }
             bool bFlat = false;
