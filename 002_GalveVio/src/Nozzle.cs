@@ -328,26 +328,26 @@ namespace GalveVio
 			}
 			else
 			{
-				float fOD = 0.0F;
 				float fID = 0.0F;
+				float fOD = 0.0F;
 				// A null document falls back to database 0 for the pipe table lookup.
 				int nEnglishMetric = 0;
 				if (pDoc != null)
 				{
 					nEnglishMetric = pDoc.m_nNozzleDataBase;
 				}
-				Global.GetPipeProps(m_strSchedule, m_fNominalDiameter, ref fOD, ref fID, nEnglishMetric);
+				Global.GetPipeProps(m_strSchedule, m_fNominalDiameter, ref fID, ref fOD, nEnglishMetric);
 
-				m_fActualThkness = (fID - fOD) / 2.0F;
+				m_fActualThkness = (fOD - fID) / 2.0F;
 				// The "Minimum" basis keeps 87.5% of the table wall. For example, 0.5 becomes
 				// 0.4375.
 				if (String.Equals(m_strThknessBasis, "Minimum", StringComparison.CurrentCultureIgnoreCase))
 					m_fActualThkness *= 0.875F;
-				// With diameter basis 1 the table OD is taken. Any other value takes the table ID.
+				// With diameter basis 1 the table ID is taken. Any other value takes the table OD.
 				if (m_nDiameterBasis == 1)
-					m_fActualDiameter = fOD;
-				else
 					m_fActualDiameter = fID;
+				else
+					m_fActualDiameter = fOD;
 			}
 		}
 
