@@ -173,9 +173,9 @@ namespace GalveVio
 
                 // Field 34 is read by character position: 0–1 nominal diameter, 2–3 class, 4–5
                 // type (read only once the field reaches 8 characters), and 8 onward relief (only
-                // character 8 in older files, where flags follow). The
-                // int casts truncate any fraction toward zero, so 12.7 becomes 12. Example: "0603"
-                // gives diameter 6 and class 3.
+                // character 8 in older files, where flags follow). The int casts truncate any
+                // fraction toward zero, so 12.7 becomes 12. Example: "0603" gives diameter 6 and
+                // class 3.
                 if (szVesDtl[34].Length >= 2)
                     FVCNomDia[nCurrentNozzle] = (int)float.Parse(szVesDtl[34].Substring(0, 2));
 

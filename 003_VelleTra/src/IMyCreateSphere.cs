@@ -59,8 +59,8 @@ namespace VelleTra
 				//Find inner y
 				radius = outerRadius;
 				// Each pass overwrites y, so only i = 0 (0 degrees) counts: y = radius /
-				// headFactor. For radius 48 and headFactor 2, x2 is 0 and y
-				// is 24. A headFactor of 0 makes 1/headFactor infinite.
+				// headFactor. For radius 48 and headFactor 2, x2 is 0 and y is 24. A headFactor
+				// of 0 makes 1/headFactor infinite.
 				for (i = 12; i >= 0; i--)
 				{
 					x2 = radius * System.Math.Sin(i * angle);
