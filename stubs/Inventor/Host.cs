@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's "Inventor" API: a plain replacement (not the real program) that holds
-// the members 002_GalveVio and 003_VelleTra call, so that the add-in builds and runs without the host.
+// the members GalveVio and VelleTra call, so that the add-in builds and runs without the host.
 // This file: the application object, the add-in site, transient objects, shared helpers and enums.
 using System;
 using System.Collections;

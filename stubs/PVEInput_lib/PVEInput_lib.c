@@ -1,7 +1,7 @@
 /*************************************************************************
  Stand-in for the native calculation library PVEInput_lib.dll, which the
  maker ships and which can't be had. Written from its callers only
- (003_VelleTra/src/IGlobalRenderer.cs declares the exports,
+ (VelleTra/src/IGlobalRenderer.cs declares the exports,
  INozzleBase.cs reads the results). Built by PVEInput_lib.targets into
  libPVEInput_lib.so; Mono finds it through the dllmap in VelleTra.dll.config.
  *************************************************************************/

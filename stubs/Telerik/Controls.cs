@@ -1,5 +1,5 @@
 // Compile-only stand-in for the Telerik WPF controls (XAML namespace
-// http://schemas.telerik.com/2008/xaml/presentation): only the members 001_VUEExport uses.
+// http://schemas.telerik.com/2008/xaml/presentation): only the members VUEExport uses.
 using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Windows.Media;

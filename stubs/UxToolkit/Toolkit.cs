@@ -1,5 +1,5 @@
 // Compile-only stand-in for the WPF toolkit library Intergraph.UX.WPF.Toolkit: only the members
-// 001_VUEExport uses.
+// VUEExport uses.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
