@@ -206,6 +206,9 @@ namespace GalveVio
                 float.TryParse(szVesEle[28], out lfFXJD);
                 float.TryParse(szVesEle[29], out lfGS);
                 float.TryParse(szVesEle[30], out lfRm);
+                // Column 31 gives one character; a blank column leaves it at '\0'.
+                char lchAorD = '\0';
+                if (szVesEle[31].Length != 0) lchAorD = szVesEle[31][0];
 
                 float.TryParse(szVesEle[32], out lfBL);
 
@@ -269,10 +272,8 @@ namespace GalveVio
                 lbHasBaseEle = System.Convert.ToBoolean(la);
                 float.TryParse(szVesEle[69], out lfBaseEleH);
                 float.TryParse(szVesEle[70], out lfBaseEleHi);
-                // The constructor below takes the first character of column 31, so that column
-                // must be non-empty.
                 float.TryParse(szVesEle[71], out lfBaseEleHt);
-                ((CSkirt)pElement).m_pBasering = new CBasering(szLn, pMat, lfFBold, lfDBit, lfalS, lfBaseThick, lnFHST, lfTempHeight, lnFType, pMat_Dw, lfFXJD, lfGS, lfRm, szVesEle[31][0], lfBL, lfFYMC, lnFINM,
+                ((CSkirt)pElement).m_pBasering = new CBasering(szLn, pMat, lfFBold, lfDBit, lfalS, lfBaseThick, lnFHST, lfTempHeight, lnFType, pMat_Dw, lfFXJD, lfGS, lfRm, lchAorD, lfBL, lfFYMC, lnFINM,
                     lfW_Strong, lfViewH1_Strong, lfR_Strong, lfBL_Strong, lfXJD_Strong, lfKJR_Strong, lfFKJL, lfFYGRType, lfFCZSX, lfGW, pBSMat, pBSMat_Dw, lbUsePadPlate, lnPadPlateType, lbUseBasePadPlate, lfPadWidth, lfw, lrn, lfxw, lxrn, lnporm, lbPadType,
                     szFRN_Dw, lbUseHoldDPlate, lbUseHoldDPlate_Strong, lbHasHoleRadius, lfHoleRadius, lbUseExtraPlate, lbExtraPadType, lfSB_THICK, lfViewH1, lbHasBaseEle, lfBaseEleH, lfBaseEleHi, lfBaseEleHt);
                 // If the constructed gusset top width is zero or missing, it falls back to column

@@ -31,13 +31,12 @@ namespace GalveVio
 			else
 				matNo = szVesDtl[15].Substring(0,8);
 			
-			int isa;
+			int isa = 0;
 
-			// A field of 8 characters or fewer makes Substring(8) yield an empty string, so
-			// parsing throws.
+			// A field of 8 characters or fewer holds no integer, and isa then becomes 1 below.
 			if(szVesDtl[15].Length == 16)
 				isa = int.Parse(szVesDtl[15].Substring(8,8));
-			else
+			else if(szVesDtl[15].Length > 8)
 				isa = int.Parse(szVesDtl[15].Substring(8));
 
 			// Values below 1 become 1.
