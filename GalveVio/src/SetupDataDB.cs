@@ -192,7 +192,10 @@ namespace GalveVio
                         pDoc.m_bSetup[i] = false;
                 }
 
-                // These version rules must run after the loop above because they overwrite its
+                pDoc.m_bSetup[13] = Convert.ToBoolean(nSetup[13]);
+                pDoc.m_bSetup[14] = Convert.ToBoolean(nSetup[14]);
+
+                // These version rules must run after the reads above because they overwrite their
                 // results.
                 if (pDoc.m_record.m_fVersion < 3.001)
                     pDoc.m_bSetup[2] = false;
@@ -266,9 +269,6 @@ namespace GalveVio
                     pDoc.nReclen = 1536;
                     pDoc.nUnitlen = pDoc.nReclen / 16;
                 }
-
-                pDoc.m_bSetup[13] = Convert.ToBoolean(nSetup[13]);
-                pDoc.m_bSetup[14] = Convert.ToBoolean(nSetup[14]);
 
                 // PVI reads of version 5 and later keep flags 15 to 21 as they were.
                 if (pDoc.m_record.m_fVersion >= 5 && bReadingPVI == true)
