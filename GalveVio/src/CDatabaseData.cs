@@ -117,7 +117,7 @@ namespace GalveVio
                 {
                     if (pElement.type() == 1L)
                     {
-                        ((CCylinder) pElement).GetSaddleList().Add((CSaddle) pDetail);
+                        ((CCylinder) pElement).GetTrayList().Add(pDetail);
                     }
                 }
                 else if (pDetail.GetType() == typeof(CLeg))
