@@ -262,7 +262,7 @@ namespace GalveVio
 
             //Tube Area 
             string strTubeArea = "" + m_fTubeArea * unit.m_fArea;
-            string strTubeAreaKey = GalveVio.Properties.Resources.TubeArea + " " + unitLabel.m_strPressure;
+            string strTubeAreaKey = GalveVio.Properties.Resources.TubeArea + " " + unitLabel.m_strArea;
             propertyDictionary.Add(strTubeAreaKey, strTubeArea != null ? strTubeArea : "");
 
             //Tube Perimeter 
