@@ -257,6 +257,10 @@ namespace VelleTra
                                 #endregion Trays
                             }
                         }
+                        // A detail not drawn on this element leaves its document unsaved; it is
+                        // closed here.
+                        else if (oPartDoc != null)
+                            oPartDoc.Close(false);
                     }
                 }
             }
@@ -424,8 +428,10 @@ namespace VelleTra
         /// </summary>
         public void SavePartFile(CInput active_inp, Element pElement, CDetail pDetail, PartDocument oPartDoc, string folderPath, string detailDesc, bool createPartFile)
         {
-            // The thumbnail is taken from the active window when the file is saved.
-            oPartDoc.SetThumbnailSaveOption(ThumbnailSaveOptionEnum.kActiveWindowOnSave, "");
+            // The thumbnail is taken from the active window when the file is saved. A sump head's
+            // details have no document of their own.
+            if (!pElement.IsSumpHead())
+                oPartDoc.SetThumbnailSaveOption(ThumbnailSaveOptionEnum.kActiveWindowOnSave, "");
             string strPDetailId = pDetail.m_strDetailID;
             if (strPDetailId.CompareTo("") == 0)
             {
@@ -436,7 +442,8 @@ namespace VelleTra
             }
             // Applied after the fallback, so the generated name is cleaned too.
             strPDetailId = IGlobalRenderer.CheckforValidFileName(strPDetailId);
-            oPartDoc.DisplayName = strPDetailId;
+            if (!pElement.IsSumpHead())
+                oPartDoc.DisplayName = strPDetailId;
             // Each detail kind is saved in its own subfolder under the working folder, named by
             // the description.
             string strModelPartFile = folderPath + "\\" + detailDesc + "\\" + strPDetailId + ".ipt";
@@ -447,7 +454,8 @@ namespace VelleTra
                 strPDetailId = strPDetailId + index;
                 strModelPartFile = folderPath + "\\" + detailDesc + "\\" + strPDetailId + ".ipt";
                 index++;
-                oPartDoc.DisplayName = strPDetailId;
+                if (!pElement.IsSumpHead())
+                    oPartDoc.DisplayName = strPDetailId;
             }
             pDetail.UpdateiProperties(active_inp.m_unit, active_inp.m_unitLabel);
             IGlobalRenderer.UpdateiPropertes(pDetail.GetProperties(), oPartDoc);
