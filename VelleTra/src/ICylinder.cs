@@ -1172,9 +1172,10 @@ namespace VelleTra
                 }
                 MoveFeature oMoveFeature = oCompDef.Features.MoveFeatures.Add(oMoveDefinition);
 
-                // xCord is non-zero only when horizontal with a downward vector. It shifts the
-                // centre used for the span recorded below, not the drawn geometry.
-                center.X = center.X + xCord;
+                // xCord is non-zero only when horizontal with a downward vector. It shifts a copy
+                // of the centre used for the span recorded below, not the drawn geometry nor the
+                // caller's centre.
+                center = m_ThisApplication.TransientGeometry.CreatePoint(center.X + xCord, center.Y, center.Z);
 
                 #region start and end coordinate for dimension
                 // The span is recorded only when the assembly type is 1 or the tubesheet type is
