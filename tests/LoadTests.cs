@@ -14,11 +14,12 @@ namespace Tests
         /// <summary>
         /// Loads the sample through the add-in's Load button; returns the folder of its parts.
         /// </summary>
-        static string Load(string sample, out string input, out HostApplication application)
+        static string Load(string sample, out string input, out HostApplication application, Action<string> change = null)
         {
             VelleTra.StandardAddInServer addIn;
             application = TestHost.Activate(out addIn);
             input = TestHost.MakeSample(sample);
+            change?.Invoke(input);
             Assert.Empty(TestHost.Load(application, input));
             TestHost.ClosePanels();
             addIn.Deactivate();
@@ -75,11 +76,40 @@ namespace Tests
 
             foreach (string type in new[] { "Saddle", "Tubesheet Assembly", "Sphere", "Welded Flat", "Cone" })
                 Assert.NotEmpty(Part(folder, type));
+            Assert.Contains("Tube Area in^2 = ", Part(folder, "Tubesheet Assembly"));
             // The channel course, 36 in inside with a 0.5 in wall and 2 ft long, runs along X from
             // the flat head (which, on an inside diameter, does not move the next element).
             Assert.Contains("cylinder/cone from (0, 0, 0) to (60.96, 0, 0), radii 46.99 x 46.99", Part(folder, "Cylinder"));
             // Each course opens a hidden part for the tubesheet assembly; none stays open.
             Assert.DoesNotContain(application.Documents.Items, d => d is PartDocument);
+        }
+
+        [Fact]
+        public void ADownwardTubesheetDoesNotMoveTheNextElement()
+        {
+            string input;
+            string folder = Load("horizontal", out input, out _, path => ReaderTests.SetDetailField(path, 1, 27, "1", "Tubesheet"));
+
+            // The course after the cone starts where it does with the tubesheet facing up.
+            Assert.Contains("cylinder/cone from (236.22, 0, 0) to (541.02, 0, 0)", Part(folder, "Cylinder"));
+        }
+
+        [Fact]
+        public void ASumpHeadsLugIsRecordedAndDrawnIntoTheHead()
+        {
+            VelleTra.StandardAddInServer addIn;
+            HostApplication application = TestHost.Activate(out addIn);
+            GalveVio.CInput input = new GalveVio.CInput();
+            input.Read(TestHost.MakeSample("vessel"));
+            GalveVio.CEllipse head = (GalveVio.CEllipse)input.GetElementList()[1];
+            head.m_bSumpHead = true;
+            head.SetLug(input.GetElementList()[4].GetLug());
+            PartDocument part = (PartDocument)application.Documents.Add(DocumentTypeEnum.kPartDocumentObject, "", false);
+            Point center = application.TransientGeometry.CreatePoint(0, 0, 0);
+
+            Assert.NotNull(new VelleTra.IEllipse().Draw3D(ref center, part, input, head));
+            Assert.Contains(input.GetOccurrenceDictionary(), pair => pair.Key == "Lug" && pair.Value.StartsWith("LUGS"));
+            addIn.Deactivate();
         }
 
         [Fact]

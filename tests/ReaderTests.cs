@@ -72,14 +72,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Puts value in the 16-character slot of one field of a detail record.
+        /// Puts value in the 16-character slot of one field of a record (row id) of a table.
         /// </summary>
-        static void SetDetailField(string path, int id, int field, string value)
+        internal static void SetDetailField(string path, int id, int field, string value, string table = "VesselDetailData")
         {
             using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
             {
                 connection.Open();
-                SQLiteCommand command = new SQLiteCommand("UPDATE VesselDetailData SET Data = substr(Data, 1, @start) || @value || substr(Data, @start + 17) WHERE ID = @id", connection);
+                SQLiteCommand command = new SQLiteCommand("UPDATE " + table + " SET Data = substr(Data, 1, @start) || @value || substr(Data, @start + 17) WHERE rowid = @id", connection);
                 command.Parameters.AddWithValue("@start", field * 16);
                 command.Parameters.AddWithValue("@value", value.PadRight(16));
                 command.Parameters.AddWithValue("@id", id);
@@ -91,16 +91,37 @@ namespace Tests
         public void PackedFieldsShorterThanTheirSlotsAreReadWhole()
         {
             string path = TestHost.MakeSample("vessel");
-            // The jacket's code and stress ratio without their second value, and the legs' check
-            // flags with only the first group.
+            // The jacket's code, stress ratio and material number without their second value, the
+            // legs' check flags with only the first group, and the base ring's blank column 31.
             SetDetailField(path, 15, 14, "0");
             SetDetailField(path, 15, 12, "17100");
+            SetDetailField(path, 15, 15, "SA-516");
             SetDetailField(path, 5, 28, "0001");
+            SetDetailField(path, 6, 31, "", "VesselDetailDataLong");
 
             List<Element> elements = Read(path).GetElementList();
 
             Assert.NotNull(elements[2].m_pHalfPipeJacket);
             Assert.NotNull(elements[2].GetLeg());
+            Assert.NotNull(((CSkirt)elements[0]).m_pBasering);
+        }
+
+        [Fact]
+        public void AnOptionNewerThanTheFileStaysOff()
+        {
+            string path = TestHost.MakeSample("vessel");
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                // A 4.0 file with flags 13 and 14 stored on; flag 14 came with 4.3.
+                new SQLiteCommand("UPDATE FileVersion SET Version = 4.0; CREATE TABLE SetupDbandMisc (C0, C1, C2); INSERT INTO SetupDbandMisc VALUES (0, 0, 1);" +
+                    "CREATE TABLE SetupNozzles (C0, C1); INSERT INTO SetupNozzles VALUES (0, 1)", connection).ExecuteNonQuery();
+            }
+
+            CInput input = Read(path);
+
+            Assert.True(input.m_bSetup[13]);
+            Assert.False(input.m_bSetup[14]);
         }
 
         [Fact]

@@ -77,5 +77,19 @@ namespace Tests
             Assert.Equal(36.87f, new CVector3D(0, 0, 0, 3, 0, 4).GetTheta(), 2);
             Assert.Equal(143.13f, new CVector3D(0, 0, 0, 3, 0, -4).GetTheta(), 2);
         }
+
+        [Fact]
+        public void ATrayJoinsTheTraysOfItsCylinder()
+        {
+            CInput input = new CInput();
+            input.Read(TestHost.MakeSample("vessel"));
+            CCylinder cylinder = (CCylinder)input.GetElementList()[2];
+            CTray tray = new CTray(cylinder.m_nFromNode, "T1", 2f, 2f, 5, 100f, 1f, 62.4f, 10f);
+
+            new CDatabaseData().AddToList(cylinder, tray);
+
+            Assert.Same(tray, cylinder.GetTrayList().Last());
+            Assert.Empty(cylinder.GetSaddleList());
+        }
     }
 }
