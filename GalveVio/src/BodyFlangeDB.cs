@@ -82,11 +82,12 @@ namespace GalveVio
                     pDoc.CreateLongMatName(ref flangeCode, szVesEle, 13, 52, 53, -1);
                     // Field 18 uses the same layout: thickness in the first 8 characters and its
                     // unit code after them. When the field is shorter, the whole field is the
-                    // thickness and the unit stays 0.
+                    // thickness; at 8 characters or fewer the unit stays 0.
                     if (szVesEle[18].Length >= 8)
                     {
                         thickness = float.Parse(szVesEle[18].Substring(0, 8));
-                        thickunit = int.Parse(szVesEle[18].Substring(8));
+                        if (szVesEle[18].Length > 8)
+                            thickunit = int.Parse(szVesEle[18].Substring(8));
                     }
                     else if (szVesEle[18].Length != 0)
                     {
