@@ -98,12 +98,27 @@ namespace Tests
             SetDetailField(path, 15, 15, "SA-516");
             SetDetailField(path, 5, 28, "0001");
             SetDetailField(path, 6, 31, "", "VesselDetailDataLong");
+            // The body flange designed from a record of its own, with a thickness of 8 characters.
+            SetDetailField(path, 6, 28, "Y", "ElementData");
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+            {
+                connection.Open();
+                string[] fields = Enumerable.Repeat("0", 64).ToArray();
+                fields[0] = "60";
+                fields[1] = "22";
+                fields[3] = "Weld Neck    II";
+                fields[18] = "0.125000";
+                SQLiteCommand command = new SQLiteCommand("INSERT INTO VesselDetailDataLong VALUES (7, @data); UPDATE HeaderRecord SET Additional = Additional + 1", connection);
+                command.Parameters.AddWithValue("@data", string.Concat(fields.Select(f => f.PadRight(16))));
+                command.ExecuteNonQuery();
+            }
 
             List<Element> elements = Read(path).GetElementList();
 
             Assert.NotNull(elements[2].m_pHalfPipeJacket);
             Assert.NotNull(elements[2].GetLeg());
             Assert.NotNull(((CSkirt)elements[0]).m_pBasering);
+            Assert.NotNull(((CBodyFlange)elements[5]).m_pFlange);
         }
 
         [Fact]
